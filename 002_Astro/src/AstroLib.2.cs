@@ -321,7 +321,7 @@ namespace Astro
                 }
 
                 // Chart 1 glyphs sit at radius 0.29k, and chart 2 glyphs further out at 0.36k.
-                g.DrawString(PlanChar.Substring(i, 1), drawFont1, drawBrush1, k * 0.29f * (float)Math.Cos(HMS2DEC(t[i].L) * D2R) + r / 2f, -k * 0.29f * (float)Math.Sin(HMS2DEC(t[i].L) * D2R) + b / 2f, drawFormat1);
+                g.DrawString(PlanChar.Substring(olist.ElementAt(i), 1), drawFont1, drawBrush1, k * 0.29f * (float)Math.Cos(HMS2DEC(t[i].L) * D2R) + r / 2f, -k * 0.29f * (float)Math.Sin(HMS2DEC(t[i].L) * D2R) + b / 2f, drawFormat1);
                 drawBrush1 = new SolidBrush(Color.Black);
                 linePen = new Pen(Color.Red, 2f);
                 // This tick spans the degree band between the o and m circles at the planet's
@@ -340,7 +340,7 @@ namespace Astro
                     drawBrush1 = new SolidBrush(Color.Black);
                 }
 
-                g.DrawString(PlanChar.Substring(i, 1), drawFont1, drawBrush1, k * 0.36f * (float)Math.Cos(HMS2DEC(x[i].L) * D2R) + r / 2f, -k * 0.36f * (float)Math.Sin(HMS2DEC(x[i].L) * D2R) + b / 2f, drawFormat1);
+                g.DrawString(PlanChar.Substring(olist.ElementAt(i), 1), drawFont1, drawBrush1, k * 0.36f * (float)Math.Cos(HMS2DEC(x[i].L) * D2R) + r / 2f, -k * 0.36f * (float)Math.Sin(HMS2DEC(x[i].L) * D2R) + b / 2f, drawFormat1);
                 drawBrush1 = new SolidBrush(Color.Black);
                 linePen = new Pen(Color.Blue, 2f);
                 g.DrawLine(linePen, (int)((double)(o / 2f) * Math.Cos(D2R * HMS2DEC(x[i].L)) + r / 2f), (int)((double)(-o / 2f) * Math.Sin(D2R * HMS2DEC(x[i].L)) + b / 2f), (int)((double)(m / 2f) * Math.Cos(D2R * HMS2DEC(x[i].L)) + r / 2f), (int)((double)(-m / 2f) * Math.Sin(D2R * HMS2DEC(x[i].L)) + b / 2f));
