@@ -317,15 +317,15 @@ namespace Astro
                         }
                         double planval = HMS2DEC(BC[i].L);
                         // The house cusp wraps past 360 here, so the end cusp is smaller than the
-                        // start. Adding 30 to the cusps and the planet, taken modulo 360, moves
-                        // them so the span no longer crosses zero. For example, cusps 350 and 20
-                        // become 20 and 50, and a planet at 5 becomes 35, which then tests as
+                        // start. Adding 180 to the cusps and the planet, taken modulo 360, moves
+                        // them so the span no longer crosses zero. For example, cusps 320 and 20
+                        // become 140 and 200, and a planet at 5 becomes 185, which then tests as
                         // inside.
                         if (eval < bval)
                         {
-                            bval = RangeX(bval + 30, 0.0, 360.0, 360.0);
-                            eval = RangeX(eval + 30, 0.0, 360.0, 360.0);
-                            planval = RangeX(planval + 30, 0.0, 360.0, 360.0);
+                            bval = RangeX(bval + 180, 0.0, 360.0, 360.0);
+                            eval = RangeX(eval + 180, 0.0, 360.0, 360.0);
+                            planval = RangeX(planval + 180, 0.0, 360.0, 360.0);
                         }
                         // Start is inclusive and end is exclusive, so a planet exactly on a cusp
                         // counts in the house that begins there. If no span matches, myhs keeps
@@ -662,9 +662,9 @@ namespace Astro
                         double planval = HMS2DEC(BC[i].L);
                         if (eval < bval)
                         {
-                            bval = RangeX(bval + 30, 0.0, 360.0, 360.0);
-                            eval = RangeX(eval + 30, 0.0, 360.0, 360.0);
-                            planval = RangeX(planval + 30, 0.0, 360.0, 360.0);
+                            bval = RangeX(bval + 180, 0.0, 360.0, 360.0);
+                            eval = RangeX(eval + 180, 0.0, 360.0, 360.0);
+                            planval = RangeX(planval + 180, 0.0, 360.0, 360.0);
                         }
                         if (planval >= bval && planval < eval)
                         {

@@ -258,13 +258,13 @@ namespace Astro
               House2 = House[Hpos + 1];                         // next item in list
             double Xpos = HMS2DEC(PPos[l].L);                   // planet's position
             // When a house crosses 0° (its end cusp is lower than its start cusp), the code adds
-            // 30° to both cusps and to the planet so the range becomes continuous. For example
-            // cusps 350 and 20 become 20 and 50, and a planet at 5 becomes 35 and falls inside.
+            // 180° to both cusps and to the planet so the range becomes continuous. For example
+            // cusps 320 and 20 become 140 and 200, and a planet at 5 becomes 185 and falls inside.
             if (House2 < House1)
             {                                                   // Traverse 360° start line
-              House1 = RangeX(House1 + 30, 0, 360, 360);        // move all over 30°
-              House2 = RangeX(House2 + 30, 0, 360, 360);
-              Xpos = RangeX(Xpos + 30, 0, 360, 360);
+              House1 = RangeX(House1 + 180, 0, 360, 360);       // move all over 180°
+              House2 = RangeX(House2 + 180, 0, 360, 360);
+              Xpos = RangeX(Xpos + 180, 0, 360, 360);
             }
             if (Xpos >= House1 && Xpos < House2)
               Ruler = Hpos + 1;
@@ -582,9 +582,9 @@ namespace Astro
             double Xpos = HMS2DEC(PPos[l].L);                          // planet's position
             if (House2 < House1)
             {                                                         // Traverse 360° start line
-              House1 = RangeX(House1 + 30, 0, 360, 360);              // move all over 30°
-              House2 = RangeX(House2 + 30, 0, 360, 360);
-              Xpos = RangeX(Xpos + 30, 0, 360, 360);
+              House1 = RangeX(House1 + 180, 0, 360, 360);             // move all over 180°
+              House2 = RangeX(House2 + 180, 0, 360, 360);
+              Xpos = RangeX(Xpos + 180, 0, 360, 360);
             }
             if (Xpos >= House1 && Xpos < House2)
               Ruler = Hpos + 1;

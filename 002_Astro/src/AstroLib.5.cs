@@ -347,16 +347,15 @@ namespace Astro
                         }
 
                         var PosOff = HMS2DEC(b[j].L);
-                        // When a house runs past 0 degrees, all three values are moved forward 30
-                        // degrees so the test works without the wrap. For example, a cusp at 350
-                        // and the next at 20 become 20 and 50, and a body at 5 becomes 35, inside
-                        // the range. This works only for houses that reach at most 30 degrees past
-                        // 0.
+                        // When a house runs past 0 degrees, all three values are moved forward 180
+                        // degrees so the test works without the wrap. For example, a cusp at 320
+                        // and the next at 20 become 140 and 200, and a body at 5 becomes 185,
+                        // inside the range.
                         if (HsEnd < HsOff) // reset-go around the zodiac
                         {
-                            HsOff = RangeX(HsOff + 30.0, 0.0, 360.0, 360.0);
-                            HsEnd = RangeX(HsEnd + 30.0, 0.0, 360.0, 360.0);
-                            PosOff = RangeX(PosOff + 30.0, 0.0, 360.0, 360.0);
+                            HsOff = RangeX(HsOff + 180.0, 0.0, 360.0, 360.0);
+                            HsEnd = RangeX(HsEnd + 180.0, 0.0, 360.0, 360.0);
+                            PosOff = RangeX(PosOff + 180.0, 0.0, 360.0, 360.0);
                         }
 
                         if (PosOff >= HsOff && PosOff < HsEnd)
@@ -787,13 +786,12 @@ namespace Astro
                         }
 
                         var PosOff = HMS2DEC(b[j].L);
-                        // Houses that run past 0 degrees are moved 30 degrees, as in Interpret1,
-                        // and this holds only for houses that reach at most 30 degrees past 0.
+                        // Houses that run past 0 degrees are moved 180 degrees, as in Interpret1.
                         if (HsEnd < HsOff) // reset-go around the zodiac
                         {
-                            HsOff = RangeX(HsOff + 30.0, 0.0, 360.0, 360.0);
-                            HsEnd = RangeX(HsEnd + 30.0, 0.0, 360.0, 360.0);
-                            PosOff = RangeX(PosOff + 30.0, 0.0, 360.0, 360.0);
+                            HsOff = RangeX(HsOff + 180.0, 0.0, 360.0, 360.0);
+                            HsEnd = RangeX(HsEnd + 180.0, 0.0, 360.0, 360.0);
+                            PosOff = RangeX(PosOff + 180.0, 0.0, 360.0, 360.0);
                         }
 
                         if (PosOff >= HsOff && PosOff < HsEnd)

@@ -385,13 +385,13 @@ namespace Astro
                         double cusp2 = (kk == 11) ? hcusp[0] : hcusp[kk + 1];
                         double cusp3 = HMS2DEC(pos[ctr].L);
 
-                        // When a house spans 0 degrees, every value is shifted by 30 so the cusp
+                        // When a house spans 0 degrees, every value is shifted by 180 so the cusp
                         // order holds for the comparison.
                         if (cusp2 < cusp1)
                         {
-                            cusp1 = RangeX(cusp1 + 30, 0, 360, 360);
-                            cusp2 = RangeX(cusp2 + 30, 0, 360, 360);
-                            cusp3 = RangeX(cusp3 + 30, 0, 360, 360);
+                            cusp1 = RangeX(cusp1 + 180, 0, 360, 360);
+                            cusp2 = RangeX(cusp2 + 180, 0, 360, 360);
+                            cusp3 = RangeX(cusp3 + 180, 0, 360, 360);
                         }
 
                         // If no house matches, rule keeps its last value, which may be the ruler
