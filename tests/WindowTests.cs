@@ -45,6 +45,22 @@ public class WindowTests : IDisposable
     static void Accept(Form dialog) { ((IButtonControl)dialog.AcceptButton).PerformClick(); }
 
     /// <summary>
+    /// Saves through the first panel's button and opens the file through the second's.
+    /// </summary>
+    TInfo SaveAndOpen(string extension, Button save, Button open)
+    {
+        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
+        win.First.SaveDlg.FileName = file;
+        Answer(Accept);
+        save.PerformClick();
+        win.Second.OpenDlg.FileName = file;
+        Answer(Accept);
+        open.PerformClick();
+        File.Delete(file);
+        return win.Second.GetInfo();
+    }
+
+    /// <summary>
     /// Paints one of the chart window's pictures and counts its dark and coloured pixels.
     /// </summary>
     static int[] Paint(ChartWin cw, string picture)
@@ -116,7 +132,8 @@ public class WindowTests : IDisposable
         win.TypeBox.SelectedIndex = type;
         win.ChartBtn.PerformClick();
         Assert.Equal(title, win.LastWin.Text);
-        Assert.Equal("Second", win.LastWin.inf2.Name);
+        TInfo second = win.LastWin.inf2;
+        Assert.Equal("Second", second.Name);
         Assert.True(Paint(win.LastWin, "ChtPic")[1] > 200);
         Assert.True(Paint(win.LastWin, "AspPic")[0] > 1000);
         Assert.True(Paint(win.LastWin, "SummPic")[0] > 1000);
@@ -158,39 +175,23 @@ public class WindowTests : IDisposable
     [Fact]
     public void ChartFileIsSavedAndOpenedAgain()
     {
-        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".cht");
         win.First.SexBox.SelectedIndex = 1;
         win.First.DstBox.Text = "1";
-        win.First.SaveDlg.FileName = file;
-        Answer(Accept);
-        win.First.SaveChartBtn.PerformClick();
-        win.Second.OpenDlg.FileName = file;
-        Answer(Accept);
-        win.Second.OpenChartBtn.PerformClick();
-        TInfo read = win.Second.GetInfo();
+        TInfo read = SaveAndOpen(".cht", win.First.SaveChartBtn, win.Second.OpenChartBtn);
         Assert.Equal("J2000", read.Name);
         Assert.Equal(1, read.MF);
         Assert.Equal(1, read.DST);
         Assert.Equal(new double[] { 2000, 1, 1, 12, 51.4769 }, new double[] { read.Date.Hr, read.Date.Min, read.Date.Sec, read.Time.Hr, read.Place.Lat });
-        File.Delete(file);
     }
 
     [Fact]
     public void LocationFileIsSavedAndOpenedAgain()
     {
-        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".loc");
         win.First.SetLoc(new TLocData { City = "Sydney", State = "NSW", Country = "Australia", Lat = -33.87, Lng = 151.21, TZ = 10 });
-        win.First.SaveDlg.FileName = file;
-        Answer(Accept);
-        win.First.SaveLocBtn.PerformClick();
-        win.Second.OpenDlg.FileName = file;
-        Answer(Accept);
-        win.Second.OpenLocBtn.PerformClick();
-        TInfo read = win.Second.GetInfo();
+        TInfo read = SaveAndOpen(".loc", win.First.SaveLocBtn, win.Second.OpenLocBtn);
         Assert.Equal("Second", read.Name);
         Assert.Equal(new object[] { "Sydney", "NSW", "Australia", -33.87, 151.21, 10 },
             new object[] { read.Place.City, read.Place.State, read.Place.Country, read.Place.Lat, read.Place.Lng, read.Place.TZ });
-        File.Delete(file);
     }
 
     [Fact]
