@@ -121,6 +121,48 @@ public class ChartTests
         Assert.Contains("House 12 [Aqu 27:", placidus);
         Assert.Matches(@"Mars: Aquarius 28:\d\d:\d\d / 12th House", placidus);
         Assert.Matches(@"\u2642: 28\u2652\d\d/Hs12", lib.MkChtStr(Greenwich2000(), All, Major, 4, 0));
+        TInfo g = Greenwich2000();
+        Assert.Matches(@"\u2642: 28\u2652\d\d/Hs12", lib.MkCht2Str(g, g, All, Major, 4, 1));
+        foreach (string two in new[] { lib.Interpret1(g, g, All, Major, 4), lib.Interpret2(g, g, All, Major, 4), lib.Interpret3(g, g, g, All, Major, 4, 3), lib.DInterpret(g, All, Major, 4) })
+        {
+            Assert.Matches(@"Mars: Aquarius 28:\d\d:\d\d / 12th House", two);
+        }
+    }
+
+    [Fact]
+    public void EclipsesAtTheDescendingNodeAreReported()
+    {
+        // The lunar eclipse of 16 July 2000 and the solar eclipse of 25 December 2000 both fell
+        // at the descending node, half a circle from the mean node.
+        TInfo lunar = Chart("L", 2000, 7, 16, 13, 56, 0.0, 0.0, 0, 0), solar = Chart("S", 2000, 12, 25, 17, 35, 0.0, 0.0, 0, 0);
+        Assert.Contains("Lunar Eclipse", lib.Interpret(lunar, All, Major, 0));
+        Assert.Contains("Solar Eclipse", lib.DInterpret(solar, All, Major, 0));
+        string[] two = { lib.Interpret1(lunar, solar, All, Major, 0), lib.Interpret2(solar, lunar, All, Major, 0), lib.Interpret3(lunar, solar, solar, All, Major, 0, 3) };
+        Assert.Equal(new[] { true, true, true, true, true, true }, new[] { two[0].Contains("Natal1 Lunar Eclipse"), two[0].Contains("Natal2 Solar Eclipse"),
+            two[1].Contains("Natal Solar Eclipse"), two[1].Contains("Transit Lunar Eclipse"), two[2].Contains("Natal Lunar Eclipse"), two[2].Contains("Transit Solar Eclipse") });
+        // The wheels write the note in red below the wheel: the single wheel and chart 1 at the
+        // left, chart 2 at the right.
+        using (var pfc = new PrivateFontCollection())
+        {
+            pfc.AddFontFile("Astrobet.ttf");
+            var one = new Bitmap(600, 400);
+            var pair = new Bitmap(600, 400);
+            using (Graphics g = Graphics.FromImage(one)) { g.Clear(Color.White); lib.MkCht(pfc.Families[0], g, All, Major, 0, lunar, 600, 400); }
+            using (Graphics g = Graphics.FromImage(pair)) { g.Clear(Color.White); lib.MkCht2(pfc.Families[0], g, All, Major, 0, lunar, solar, 600, 400); }
+            Assert.Equal(new[] { true, true, true }, new[] { Reds(one, 0, 90) > 20, Reds(pair, 0, 90) > 20, Reds(pair, 410, 600) > 20 });
+        }
+    }
+
+    /// <summary>
+    /// Red pixels in the bottom 30 rows of a 400 high picture, between x and right.
+    /// </summary>
+    static int Reds(Bitmap bmp, int x, int right)
+    {
+        int n = 0;
+        for (; x < right; x++)
+            for (int y = 370; y < 400; y++)
+                if (bmp.GetPixel(x, y).R > 150 && bmp.GetPixel(x, y).G < 100) { n++; }
+        return n;
     }
 
     [Fact]

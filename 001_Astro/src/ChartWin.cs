@@ -70,7 +70,7 @@ namespace Astro {
          // from inf, inf2 and ctype, and it is called again each time that data is needed.
          if (ctype > 2) {alib.MkCht2 (ffam, g, olist, alist, htype, inf, alib.CalcProgDt (inf, inf2, ctype), picwid, scrwid); g.DrawString (alib.MkChtStr (inf, olist, alist, htype, ctype), fFont, sb, 0, 0); g.DrawString (alib.MkCht2Str (alib.CalcProgDt (inf, inf2, ctype), inf2, olist, alist, htype, ctype), fFont, sb, (float)(picwid * 0.8), 0);}
          // The collection is disposed only after all drawing that uses its family has finished.
-         pfc.Dispose ();}
+         fFont.Dispose (); sb.Dispose (); alf.Dispose (); pfc.Dispose ();}
 
       private void AspPic_Paint (object sender, PaintEventArgs e) {
          Graphics g = e.Graphics;
@@ -87,7 +87,7 @@ namespace Astro {
          if (ctype == 2) {alib.MkAsp2 (ffam, g, olist, alist, htype, inf, inf2, picwid, scrwid);}
          // A progressed grid compares the base chart with the progressed data.
          if (ctype > 2) {alib.MkAsp2 (ffam, g, olist, alist, htype, inf, alib.CalcProgDt (inf, inf2, ctype), picwid, scrwid);}
-         pfc.Dispose ();}
+         fFont.Dispose (); sb.Dispose (); alf.Dispose (); pfc.Dispose ();}
 
       private void SummPic_Paint (object sender, PaintEventArgs e) {
          Graphics g = e.Graphics;
@@ -105,7 +105,7 @@ namespace Astro {
          // The height gives room for 500 lines of the summary font. For example, 8.25 pt gives 500
          // x 11.75 = 5875 px. SummaryPg scrolls because AutoScroll is on and SummPic is docked to
          // the top.
-         SummPic.Height = (int)(500.0 * (aFont.Size + 3.5)); g.DrawString (intpstr, aFont, sb, 0, 0, alf);}
+         SummPic.Height = (int)(500.0 * (aFont.Size + 3.5)); g.DrawString (intpstr, aFont, sb, 0, 0, alf); sb.Dispose (); alf.Dispose ();}
 
       private void Printdoc_PrintPage (object sender, PrintPageEventArgs e) {
          // Both halves of the printed page are drawn on this one 800x1000 bitmap, one after the
@@ -134,7 +134,7 @@ namespace Astro {
          // The progressed data is recalculated for each call, as it is on screen.
          if (ctype > 2) {g.Clear (Color.White); alib.MkCht2 (ffam, g, olist, alist, htype, inf, alib.CalcProgDt (inf, inf2, ctype), 780, 500); g.DrawString (alib.MkChtStr (inf, olist, alist, htype, ctype), font, sb, 3, 5); g.DrawString (alib.MkCht2Str (alib.CalcProgDt (inf, inf2, ctype), inf2, olist, alist, htype, ctype), font, sb, 640, 5);
                          e.Graphics.DrawImage (bmp, 5, 5); g.Clear (Color.White); alib.MkAsp2 (ffam, g, olist, alist, htype, inf, alib.CalcProgDt (inf, inf2, ctype), 800, 500); e.Graphics.DrawImage (bmp, 5, 540);}
-         pfc.Dispose ();}
+         font.Dispose (); sb.Dispose (); alf.Dispose (); p.Dispose (); g.Dispose (); bmp.Dispose (); pfc.Dispose ();}
 
       protected override void Dispose (bool disposing) {if (disposing && (components != null)) {components.Dispose ();} base.Dispose (disposing);}
 

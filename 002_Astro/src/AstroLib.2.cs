@@ -200,9 +200,9 @@ namespace Astro
             // against it.
             double mlv = RangeX(N[1] - 0.0529539d * (mth - JDEpoch), 0d, 360d, 360d) - 0.16d * Math.Sin(PlanPos(mth, 0).Xtra * D2R);
             // The lunar test needs the Moon and Sun between 175 and 185 degrees apart and the Moon
-            // within 12.25 degrees of mlv. The differences are not wrapped at 360.
+            // within 12.25 degrees of mlv or of the point opposite it, measured across 360.
             if (Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) > 175d && Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) < 185d
-                && Math.Abs(HMS2DEC(ms.L) - mlv) < 12.25d)
+                && NodeDist(HMS2DEC(ms.L), mlv) < 12.25d)
             {
                 // Chart 1's note sits at the bottom left. The lunar and solar notes share one
                 // spot.
@@ -213,7 +213,7 @@ namespace Astro
             // still counts. For example, Moon 358 and Sun 2 differ by 356.
             if (Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) > 355d || Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) < 5d)
             {
-                if (Math.Abs(HMS2DEC(ms.L) - mlv) < 18.5d && Math.Abs(HMS2DEC(mat.L) - mlv) < 18.5d)
+                if (NodeDist(HMS2DEC(ms.L), mlv) < 18.5d && NodeDist(HMS2DEC(mat.L), mlv) < 18.5d)
                 {
                     g.DrawString("Solar Eclipse", drawFont1, drawBrush1, 5f, b - 16);
                 }
@@ -226,14 +226,14 @@ namespace Astro
             ms = Posn2HMSPr(MoonPos(mth));
             mlv = RangeX(N[1] - 0.0529539d * (mth - JDEpoch), 0d, 360d, 360d) - 0.16d * Math.Sin(PlanPos(mth, 0).Xtra * D2R);
             if (Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) > 175d && Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) < 185d
-                && Math.Abs(HMS2DEC(ms.L) - mlv) < 12.25d)
+                && NodeDist(HMS2DEC(ms.L), mlv) < 12.25d)
             {
                 g.DrawString("Lunar Eclipse", drawFont1, drawBrush1, (r - 150), b - 16);
             }
 
             if (Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) > 355d || Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) < 5d)
             {
-                if (Math.Abs(HMS2DEC(ms.L) - mlv) < 18.5d && Math.Abs(HMS2DEC(mat.L) - mlv) < 18.5d)
+                if (NodeDist(HMS2DEC(ms.L), mlv) < 18.5d && NodeDist(HMS2DEC(mat.L), mlv) < 18.5d)
                 {
                     g.DrawString("Solar Eclipse", drawFont1, drawBrush1, (r - 150), b - 16);
                 }
@@ -519,6 +519,7 @@ namespace Astro
             }
 
             drawFont1 = new Font(ff, d / 2f, FontStyle.Bold, GraphicsUnit.Pixel);
+            drawBrush1 = new SolidBrush(Color.Black);
             g.DrawString("1", drawFont1, drawBrush1, e / 2f, d * 1.5f, drawFormat1);
             g.DrawString("2", drawFont1, drawBrush1, e * 1.5f, d / 2f, drawFormat1);
 

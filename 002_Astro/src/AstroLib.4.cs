@@ -148,18 +148,17 @@ namespace Astro
       // Calculate Nonode
       double nonode = RangeX(N[1] - 0.0529539 * (tday2 - JDEpoch), 0, 360, 360) - 0.16 * Math.Sin(PlanPos(tday2, 0).Xtra * D2R);
       // A lunar eclipse is flagged when the Moon is within 5° of opposition (175° to 185° apart)
-      // and within 12.25° of the node. The node test uses a plain difference, so it does not wrap
-      // at 0°/360°.
+      // and within 12.25° of either node. NodeDist measures that across 0°/360°.
       if (Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) > 175 &&
           Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) < 185 &&
-          Math.Abs(HMS2DEC(lun2.L) - nonode) < 12.25)
+          NodeDist(HMS2DEC(lun2.L), nonode) < 12.25)
         pdfsheet += "Lunar Eclipse\n\n";
       // A solar eclipse is flagged when the Moon is within 5° of conjunction. The > 355 test
-      // covers pairs that straddle 0°, and both bodies must also lie within 18.5° of the node.
+      // covers pairs that straddle 0°, and both bodies must also lie within 18.5° of a node.
       if (Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) > 355 ||
           Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) < 5)
-        if (Math.Abs(HMS2DEC(lun2.L) - nonode) < 18.5 &&
-            Math.Abs(HMS2DEC(sun.L) - nonode) < 18.5)
+        if (NodeDist(HMS2DEC(lun2.L), nonode) < 18.5 &&
+            NodeDist(HMS2DEC(sun.L), nonode) < 18.5)
           pdfsheet += "Solar Eclipse\n\n";
 
       pdfsheet += HType[HsType] + " Houses\n";
@@ -480,6 +479,8 @@ namespace Astro
       SQLiteDataReader sqlReader = m_sqlCmd.ExecuteReader();
       sqlReader.Read();
       pdfsheet += sqlReader.GetString(0) + "\n\n";
+      sqlReader.Close();
+      m_sqlCmd.Dispose();
 
       double tday2 = JulDate(thisInfo.Date, thisInfo.Time, thisInfo.Place.TZ, thisInfo.DST);
       HMSPr sun = new HMSPr();
@@ -491,12 +492,12 @@ namespace Astro
       double nonode = RangeX(N[1] - 0.0529539 * (tday2 - JDEpoch), 0, 360, 360) - 0.16 * Math.Sin(PlanPos(tday2, 0).Xtra * D2R);
       if (Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) > 175 &&
           Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) < 185 &&
-          Math.Abs(HMS2DEC(lun2.L) - nonode) < 12.25)
+          NodeDist(HMS2DEC(lun2.L), nonode) < 12.25)
         pdfsheet += "Lunar Eclipse\n\n";
       if (Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) > 355 ||
           Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) < 5)
-        if (Math.Abs(HMS2DEC(lun2.L) - nonode) < 18.5 &&
-            Math.Abs(HMS2DEC(sun.L) - nonode) < 18.5)
+        if (NodeDist(HMS2DEC(lun2.L), nonode) < 18.5 &&
+            NodeDist(HMS2DEC(sun.L), nonode) < 18.5)
           pdfsheet += "Solar Eclipse\n\n";
 
       pdfsheet += HType[HsType] + " Houses\n";
@@ -626,6 +627,8 @@ namespace Astro
         sqlReader = m_sqlCmd.ExecuteReader();
         sqlReader.Read();
         pdfsheet += sqlReader.GetString(0);
+        sqlReader.Close();
+        m_sqlCmd.Dispose();
         if (HsType > 0)
         {
           pdfsheet += "\n";
@@ -636,6 +639,8 @@ namespace Astro
           sqlReader = m_sqlCmd.ExecuteReader();
           sqlReader.Read();
           pdfsheet += sqlReader.GetString(0);
+          sqlReader.Close();
+          m_sqlCmd.Dispose();
         }
         pdfsheet += "\n";
 
@@ -660,6 +665,8 @@ namespace Astro
               sqlReader = m_sqlCmd.ExecuteReader();
               sqlReader.Read();
               pdfsheet += sqlReader.GetString(0);
+              sqlReader.Close();
+              m_sqlCmd.Dispose();
               pdfsheet += "\n";
             }
           }
@@ -699,8 +706,8 @@ namespace Astro
           pdfsheet += "\n";
         }
       }
-      // Close is reached only if no step before it throws; the readers created above are never
-      // disposed one by one.
+      // Close is reached only if no step before it throws; each reader and command above is
+      // closed once its row is read.
       m_dbConn.Close();
       return pdfsheet;
     }

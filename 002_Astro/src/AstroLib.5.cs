@@ -186,19 +186,19 @@ namespace Astro
           // returned with the Sun's position.
           MoonNode1 -= 0.16 * Math.Sin(PlanPos(JD, 0).Xtra * D2R);
             // Lunar eclipse test: Sun and Moon within 5 degrees of opposition, and the Moon within
-            // 12.25 degrees of the node. Only the node given by MoonNode1 is compared, not the
-            // opposite node 180 degrees away.
-            if (Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) > 175.00 & Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) < 185.00 & Math.Abs(HMS2DEC(MoonPos1.L) - MoonNode1) < 12.25)
+            // 12.25 degrees of the node given by MoonNode1 or of the opposite node 180 degrees
+            // away.
+            if (Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) > 175.00 & Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) < 185.00 & NodeDist(HMS2DEC(MoonPos1.L), MoonNode1) < 12.25)
             {
                 intrptn += "Natal1 Lunar Eclipse\n\n";
             }
 
             // Solar eclipse test: Sun and Moon within 5 degrees of conjunction, where a raw gap
             // above 355 covers the case where they sit across 0 degrees, such as 358 and 2, which
-            // is 4 degrees apart; both must then be within 18.5 degrees of the node.
+            // is 4 degrees apart; both must then be within 18.5 degrees of a node.
             if (Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) > 355.00 || Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) < 5.00)
             {
-                if (Math.Abs(HMS2DEC(MoonPos1.L) - MoonNode1) < 18.50 & Math.Abs(HMS2DEC(SunPos.L) - MoonNode1) < 18.50)
+                if (NodeDist(HMS2DEC(MoonPos1.L), MoonNode1) < 18.50 & NodeDist(HMS2DEC(SunPos.L), MoonNode1) < 18.50)
                 {
                     intrptn += "Natal1 Solar Eclipse\n\n";
                 }
@@ -210,14 +210,14 @@ namespace Astro
           MoonPos1 = Posn2HMSPr(MoonPos(JD));
           MoonNode1 = RangeX(N[2 - 1] - 0.0529539 * (JD - 2444238.5), 0.0, 360.0, 360.0);
           MoonNode1 -= 0.16 * Math.Sin(PlanPos(JD, 0).Xtra * D2R);
-            if (Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) > 175.00 & Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) < 185.00 & Math.Abs(HMS2DEC(MoonPos1.L) - MoonNode1) < 12.25)
+            if (Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) > 175.00 & Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) < 185.00 & NodeDist(HMS2DEC(MoonPos1.L), MoonNode1) < 12.25)
             {
                 intrptn += "Natal2 Lunar Eclipse\n\n";
             }
 
             if (Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) > 355.00 || Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) < 5.00)
             {
-                if (Math.Abs(HMS2DEC(MoonPos1.L) - MoonNode1) < 18.50 & Math.Abs(HMS2DEC(SunPos.L) - MoonNode1) < 18.50)
+                if (NodeDist(HMS2DEC(MoonPos1.L), MoonNode1) < 18.50 & NodeDist(HMS2DEC(SunPos.L), MoonNode1) < 18.50)
                 {
                     intrptn += "Natal2 Solar Eclipse\n\n";
                 }
@@ -644,8 +644,8 @@ namespace Astro
           var MoonNode1 = RangeX(N[2 - 1] - 0.0529539 * (JD - 2444238.5), 0.0, 360.0, 360.0);
           MoonNode1 -= 0.16 * Math.Sin(PlanPos(JD, 0).Xtra * D2R);
             // The same lunar eclipse limits as in Interpret1: within 5 degrees of opposition and
-            // within 12.25 degrees of the node.
-            if (Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) > 175.00 & Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) < 185.00 & Math.Abs(HMS2DEC(MoonPos1.L) - MoonNode1) < 12.25)
+            // within 12.25 degrees of a node.
+            if (Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) > 175.00 & Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) < 185.00 & NodeDist(HMS2DEC(MoonPos1.L), MoonNode1) < 12.25)
             {
                 intrptn += "Natal Lunar Eclipse\n\n";
             }
@@ -654,7 +654,7 @@ namespace Astro
             // conjunction that falls across 0 degrees.
             if (Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) > 355.00 || Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) < 5.00)
             {
-                if (Math.Abs(HMS2DEC(MoonPos1.L) - MoonNode1) < 18.50 & Math.Abs(HMS2DEC(SunPos.L) - MoonNode1) < 18.50)
+                if (NodeDist(HMS2DEC(MoonPos1.L), MoonNode1) < 18.50 & NodeDist(HMS2DEC(SunPos.L), MoonNode1) < 18.50)
                 {
                     intrptn += "Natal Solar Eclipse\n\n";
                 }
@@ -667,14 +667,14 @@ namespace Astro
           MoonPos1 = Posn2HMSPr(MoonPos(JD));
           MoonNode1 = RangeX(N[2 - 1] - 0.0529539 * (JD - 2444238.5), 0.0, 360.0, 360.0);
           MoonNode1 -= 0.16 * Math.Sin(PlanPos(JD, 0).Xtra * D2R);
-            if (Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) > 175.00 & Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) < 185.00 & Math.Abs(HMS2DEC(MoonPos1.L) - MoonNode1) < 12.25)
+            if (Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) > 175.00 & Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) < 185.00 & NodeDist(HMS2DEC(MoonPos1.L), MoonNode1) < 12.25)
             {
                 intrptn += "Transit Lunar Eclipse\n\n";
             }
 
             if (Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) > 355.00 || Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) < 5.00)
             {
-                if (Math.Abs(HMS2DEC(MoonPos1.L) - MoonNode1) < 18.50 & Math.Abs(HMS2DEC(SunPos.L) - MoonNode1) < 18.50)
+                if (NodeDist(HMS2DEC(MoonPos1.L), MoonNode1) < 18.50 & NodeDist(HMS2DEC(SunPos.L), MoonNode1) < 18.50)
                 {
                     intrptn += "Transit Solar Eclipse\n\n";
                 }

@@ -235,10 +235,10 @@ namespace Astro
             double sunlng2 = RangeX(N[1] - 0.0529539 * (j2 - JDEpoch), 0, 360, 360) - 0.16 * Sin(PlanPos(j2, 0).Xtra * D2R);
 
             // A lunar eclipse needs the Moon roughly opposite the Sun (175 to 185 degrees apart)
-            // and the Moon within 12.25 degrees of sunlng2.
+            // and the Moon within 12.25 degrees of sunlng2 or of the point opposite it.
             if (Abs(HMS2DEC(MoonPos2.L) - HMS2DEC(SunPos.L)) > 175 && Abs(HMS2DEC(MoonPos2.L) - HMS2DEC(SunPos.L)) < 185)
             {
-                if (Abs(HMS2DEC(MoonPos2.L) - sunlng2) < 12.25)
+                if (NodeDist(HMS2DEC(MoonPos2.L), sunlng2) < 12.25)
                 {
                     s += "Natal Lunar Eclipse\n\n";
                 }
@@ -248,8 +248,8 @@ namespace Astro
             if (Abs(HMS2DEC(MoonPos2.L) - HMS2DEC(SunPos.L)) > 355 || Abs(HMS2DEC(MoonPos2.L) - HMS2DEC(SunPos.L)) < 5)
             {
                 // For a solar eclipse, both the Sun and the Moon must be within 18.5 degrees of
-                // sunlng2.
-                if (Abs(HMS2DEC(MoonPos2.L) - sunlng2) < 18.5 && Abs(HMS2DEC(SunPos.L) - sunlng2) < 18.5)
+                // sunlng2 or of the point opposite it.
+                if (NodeDist(HMS2DEC(MoonPos2.L), sunlng2) < 18.5 && NodeDist(HMS2DEC(SunPos.L), sunlng2) < 18.5)
                 {
                     s += "Natal Solar Eclipse\n\n";
                 }
@@ -262,13 +262,13 @@ namespace Astro
          
             if (Abs(HMS2DEC(MoonPos2.L) - HMS2DEC(SunPos.L)) > 175 && Abs(HMS2DEC(MoonPos2.L) - HMS2DEC(SunPos.L)) < 185)
             {
-                if (Abs(HMS2DEC(MoonPos2.L) - sunlng2) < 12.25)
+                if (NodeDist(HMS2DEC(MoonPos2.L), sunlng2) < 12.25)
                 {
                     s += "Transit Lunar Eclipse\n\n";
                 }
             }
             if (Abs(HMS2DEC(MoonPos2.L) - HMS2DEC(SunPos.L)) > 355 || Abs(HMS2DEC(MoonPos2.L)-HMS2DEC(SunPos.L)) < 5) {
-                if (Abs(HMS2DEC(MoonPos2.L) - sunlng2) < 18.5 && Abs(HMS2DEC(SunPos.L)-sunlng2) < 18.5)
+                if (NodeDist(HMS2DEC(MoonPos2.L), sunlng2) < 18.5 && NodeDist(HMS2DEC(SunPos.L), sunlng2) < 18.5)
                 {
                     s += "Transit Solar Eclipse\n\n";
                 }

@@ -167,6 +167,14 @@ namespace Astro
             return Pct;
         }
         /// <summary>
+        /// Degrees from longitude lng to the nearer node of the Moon, 0 to 90: the ascending node
+        /// at node or the descending node half a circle from it, across 0/360 as well.
+        /// </summary>
+        private double NodeDist(double lng, double node)
+        {
+            return Math.Abs(Math.IEEERemainder(lng - node, 180));
+        }
+        /// <summary>
         /// Hr is the 12-year cycle position counted from 1864, rounded. Example: 1990 gives
         /// (126/12) = 10.5, so the fraction 0.5 * 12 = 6. Then days are stepped from the 20 January
         /// date until the phase turns from under 0.01% to positive, which is the first new moon.
@@ -441,7 +449,7 @@ namespace Astro
         public TLocData RdTLoc(string file)
         {
             TLocData Loc = new TLocData();
-            FileStream FileStr = new FileStream(file, FileMode.Open);
+            using FileStream FileStr = new FileStream(file, FileMode.Open);
             BinaryReader Rdr = new BinaryReader(FileStr);
             Loc.City = Rdr.ReadString();
             Loc.State = Rdr.ReadString();
@@ -454,12 +462,12 @@ namespace Astro
         }
         /// <summary>
         /// Field order must match WrTInfo. Date and time are stored as Int32, Int32, Double. A
-        /// short or mismatched file throws EndOfStreamException.
+        /// short or mismatched file throws EndOfStreamException, and the file is closed.
         /// </summary>
         public TInfo RdTInfo(string file)
         {
             TInfo IRec = new TInfo();
-            FileStream FileStr = new FileStream(file, FileMode.Open);
+            using FileStream FileStr = new FileStream(file, FileMode.Open);
             BinaryReader Rdr = new BinaryReader(FileStr);
             IRec.Name = Rdr.ReadString();
             IRec.MF = Rdr.ReadInt32();
@@ -540,17 +548,17 @@ namespace Astro
             bc0 = Posn2HMSPr(PlanPos(J, 0));      //Save Sun
             bm = Posn2HMSPr(MoonPos(J));      //Save Moon
             // Sun here holds the mean lunar node longitude, not the Sun; both eclipse tests
-            // measure distance from the node.
+            // measure distance from the nearer node (NodeDist).
             Sun = RangeX(N[1] - 0.0529539 * (J - JDEpoch), 0, 360, 360) - 0.16 * Math.Sin(PlanPos(J, 0).Xtra * D2R);
             // Lunar: Sun and Moon about 180 apart, within 5, and the Moon within 12.25 degrees of
-            // the node. Solar: a separation under 5, or above 355 to cover the 0/360 wrap.
-            if (Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) > 175 & Math.Abs(HMS2DEC(bc0.L) - HMS2DEC(bm.L)) < 185 & Math.Abs(HMS2DEC(bm.L) - Sun) < 12.25)
+            // either node. Solar: a separation under 5, or above 355 to cover the 0/360 wrap.
+            if (Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) > 175 & Math.Abs(HMS2DEC(bc0.L) - HMS2DEC(bm.L)) < 185 & NodeDist(HMS2DEC(bm.L), Sun) < 12.25)
             {
                 g.DrawString("Lunar Eclipse", font, sb, 5, b - 16);
             }
             if (Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) > 355 | Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) < 5)
             {
-                if (Math.Abs(HMS2DEC(bm.L) - Sun) < 18.5 & Math.Abs(HMS2DEC(bc0.L) - Sun) < 18.5)
+                if (NodeDist(HMS2DEC(bm.L), Sun) < 18.5 & NodeDist(HMS2DEC(bc0.L), Sun) < 18.5)
                 {
                     g.DrawString("Solar Eclipse", font, sb, 5, b - 16);
                 }
