@@ -5,44 +5,6 @@ using static System.Math;
 
 namespace Astro
 {
-    // Holds degrees, minutes, seconds.
-    public struct HMS 
-    {
-        public int Hr, Min;
-        public double Sec;
-    }
-
-    public struct HMSPr {
-        public HMS L, B;
-        public int retro;
-    }
-    
-    public struct Posn {
-        public double Y, B, Xtra;
-    }
-
-    // Holds major chart data
-    public struct TInfo 
-    {
-        public string Name;
-        /// <summary>
-        /// Date stores the year in Hr, the month in Min and the day in Sec, as Interpret3 reads it
-        /// back.
-        /// </summary>
-        public int MF;
-        public HMS Date;
-        public int DST;
-        public HMS Time;
-        public TLocData Place;
-    }
-
-    public struct TLocData 
-    {
-        public string City, State, Country;
-        public double Lat, Lng;
-        public int TZ;
-    }
-
     public partial class AstroLib
     {
         /// <summary>
@@ -485,94 +447,6 @@ namespace Astro
             }
 
             return s;
-        }
-
-       /// <summary>
-       /// Gives 20 characters; character n is '1' when body n is in olist. Values outside 0..19 are
-       /// dropped.
-       /// </summary>
-       public string Olst2Str(List<int> olist)
-        {
-
-
-            string s = "";
-            for (int ii=0; ii<20; ii++)
-            {
-                if (olist.Contains(ii))
-                {
-                    s += "1";
-                }
-                else
-                {
-                    s += "0";
-                }
-            }
-            return s;
-
-        }
-
-    /// <summary>
-    /// Gives 15 characters for aspect numbers 1..15; character k holds aspect k+1.
-    /// </summary>
-    public string Alst2Str(List<int> alist)
-        {
-
-
-            string s = "";
-            for (int ii = 1; ii < 16; ii++)
-            {
-                if (alist.Contains(ii))
-                {
-                    s += "1";
-                }
-                else
-                {
-                    s += "0";
-                }
-            }
-            return s;
-
-        }
-
-    /// <summary>
-    /// The input must have at least 20 characters or ElementAt throws; any character other than '1'
-    /// counts as off.
-    /// </summary>
-    public List<int> Ostr2Lst(string ostr)
-        {
-            List<int> olist = new List<int>();
-            olist.Clear();
-
-            for (int ii=0; ii<20; ii++)
-            {
-                if (ostr.ElementAt(ii) == '1')
-                {
-                    olist.Add(ii);
-                }
-            }
-
-            return olist;
-
-        }
-
-    /// <summary>
-    /// Reverses Alst2Str: character k maps to aspect k+1. The input needs at least 15 characters.
-    /// </summary>
-    public List<int> Astr2Lst(string astr)
-        {
-            List<int> alist = new List<int>();
-            alist.Clear();
-
-            for (int ii = 0; ii < 15; ii++)
-            {
-                if (astr.ElementAt(ii) == '1')
-                {
-                    alist.Add(ii+1);
-                }
-            }
-
-            return alist;
-
         }
     }
 
