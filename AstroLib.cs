@@ -247,28 +247,23 @@ namespace Astro
         /// Fills BC[n] for each object code in lst. BC must hold at least lst.Count entries. An
         /// unmatched code leaves its slot untouched.
         /// </summary>
-        private void LoadBC(TInfo inf, System.Collections.Generic.List<int> lst, HMSPr[] BC)
+        private void LoadBC(TInfo info, System.Collections.Generic.List<int> lst, HMSPr[] BC)
         {
-            TInfo info = new TInfo();
-            Posn P = new Posn();
-            Posn Proj = new Posn();
-            Posn Ecl = new Posn();
-            HMSPr Bd = new HMSPr();
+            Posn Proj;
+            Posn Ecl;
 
-            info = inf;
             double J = JulDate(info.Date, info.Time, info.Place.TZ, info.DST);    // Calculate Julian Date
-            P = PlanPos(J, 2);    // Earth Posn for Ecliptic Project
+            Posn P = PlanPos(J, 2);    // Earth Posn for Ecliptic Project
             // 0.041666... is 1/24 of a day. Positions one hour earlier are compared with the
             // current ones to flag retrograde motion.
             Posn Z = PlanPos(J - 0.041666666666666664, 2);  //1 HR Earlier
-            Posn Ecl2 = new Posn();  //1 HR Earlier
+            Posn Ecl2;  //1 HR Earlier
             for (int n = 0; n < lst.Count; n++)
             {
                 if (lst[n] == 0)       // Sun Position here
                 {
-                    Bd = Posn2HMSPr(PlanPos(J, 0));
-                    Bd.retro = 0;
-                    BC[n] = Bd;
+                    BC[n] = Posn2HMSPr(PlanPos(J, 0));
+                    BC[n].retro = 0;
                 }
                 if (lst[n] == 1)     // Moon Position here
                 {
@@ -292,50 +287,41 @@ namespace Astro
                 }
                 if (lst[n] == 10)      // Ascendant
                 {
-                    Posn Ang = new Posn();
                     // AscMcVx packs the Ascendant into Y, the Midheaven into B and the Vertex into
                     // Xtra.
-                    Ang = AscMcVx(info);
-                    HMSPr B1 = new HMSPr { L = DEC2HMS(Ang.Y) };
-                    BC[n] = B1;
+                    Posn Ang = AscMcVx(info);
+                    BC[n] = new HMSPr { L = DEC2HMS(Ang.Y) };
                     BC[n].retro = 0;
                 }
                 if (lst[n] == 11)      // Midheaven
                 {
-                    Posn Mid = new Posn();
-                    Mid = AscMcVx(info);
-                    HMSPr B2 = new HMSPr { L = DEC2HMS(Mid.B) };
-                    BC[n] = B2;
+                    Posn Mid = AscMcVx(info);
+                    BC[n] = new HMSPr { L = DEC2HMS(Mid.B) };
                     BC[n].retro = 0;
                 }
                 if (lst[n] == 12)      // Vertex
                 {
-                    Posn Vx = new Posn();
-                    Vx = AscMcVx(info);
-                    HMSPr B3 = new HMSPr { L = DEC2HMS(Vx.Xtra) };
-                    BC[n] = B3;
+                    Posn Vx = AscMcVx(info);
+                    BC[n] = new HMSPr { L = DEC2HMS(Vx.Xtra) };
                     BC[n].retro = 0;
                 }
                 if (lst[n] == 13)      // Mean Lunar Node
                 {
-                    Posn Sn = new Posn();
-                    Sn = PlanPos(J, 0);
+                    Posn Sn = PlanPos(J, 0);
                     // Same node formula as in MoonPos. The node always moves backward, so it is
                     // flagged retrograde.
                     double S = RangeX(N[1] - 0.0529539 * (J - JDEpoch), 0, 360, 360) - 0.16 * Math.Sin(Sn.Xtra * D2R);
-                    HMSPr B4 = new HMSPr { L = DEC2HMS(S) };
-                    BC[n] = B4;
+                    BC[n] = new HMSPr { L = DEC2HMS(S) };
                     BC[n].retro = 1;
                 }
                 if (lst[n] == 14)      // Part of Fortune
                 {
-                    double FM = AscMcVx(info).Y;    //Ascendant
-                    double FN = MoonPos(J).Y;   // Moon Posn at J
-                    double FO = PlanPos(J, 0).Y;// Sun Posn at J
+                    double Asc = AscMcVx(info).Y;    //Ascendant
+                    double Moon = MoonPos(J).Y;   // Moon Posn at J
+                    double Sun = PlanPos(J, 0).Y;// Sun Posn at J
                     // Fortune = Ascendant + Moon - Sun, wrapped into 0..360.
-                    double FZ = RangeX(FM + FN - FO, 0, 360, 360);   // Calc Fortune
-                    HMSPr B5 = new HMSPr { L = DEC2HMS(FZ) };
-                    BC[n] = B5;
+                    double Fortune = RangeX(Asc + Moon - Sun, 0, 360, 360);   // Calc Fortune
+                    BC[n] = new HMSPr { L = DEC2HMS(Fortune) };
                     BC[n].retro = 0;
                 }
                 if (lst[n] > 14)       // Compute Asteroid Position
@@ -534,7 +520,7 @@ namespace Astro
             double[,] BCAngle = new double[20, 20];
             double J;
             HMSPr bc0, bm;
-            double Sun;
+            double Node;
 
             LoadBC(inf, olist, BC);
             LoadAspct(BC, olist, alist, BCAspect, BCAngle);
@@ -547,18 +533,18 @@ namespace Astro
             J = JulDate(inf.Date, inf.Time, inf.Place.TZ, inf.DST);
             bc0 = Posn2HMSPr(PlanPos(J, 0));      //Save Sun
             bm = Posn2HMSPr(MoonPos(J));      //Save Moon
-            // Sun here holds the mean lunar node longitude, not the Sun; both eclipse tests
-            // measure distance from the nearer node (NodeDist).
-            Sun = RangeX(N[1] - 0.0529539 * (J - JDEpoch), 0, 360, 360) - 0.16 * Math.Sin(PlanPos(J, 0).Xtra * D2R);
+            // Node is the mean lunar node longitude; both eclipse tests measure distance from the
+            // nearer node (NodeDist).
+            Node = RangeX(N[1] - 0.0529539 * (J - JDEpoch), 0, 360, 360) - 0.16 * Math.Sin(PlanPos(J, 0).Xtra * D2R);
             // Lunar: Sun and Moon about 180 apart, within 5, and the Moon within 12.25 degrees of
             // either node. Solar: a separation under 5, or above 355 to cover the 0/360 wrap.
-            if (Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) > 175 & Math.Abs(HMS2DEC(bc0.L) - HMS2DEC(bm.L)) < 185 & NodeDist(HMS2DEC(bm.L), Sun) < 12.25)
+            if (Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) > 175 & Math.Abs(HMS2DEC(bc0.L) - HMS2DEC(bm.L)) < 185 & NodeDist(HMS2DEC(bm.L), Node) < 12.25)
             {
                 g.DrawString("Lunar Eclipse", font, sb, 5, b - 16);
             }
             if (Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) > 355 | Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) < 5)
             {
-                if (NodeDist(HMS2DEC(bm.L), Sun) < 18.5 & NodeDist(HMS2DEC(bc0.L), Sun) < 18.5)
+                if (NodeDist(HMS2DEC(bm.L), Node) < 18.5 & NodeDist(HMS2DEC(bc0.L), Node) < 18.5)
                 {
                     g.DrawString("Solar Eclipse", font, sb, 5, b - 16);
                 }
@@ -614,8 +600,8 @@ namespace Astro
                     double dl2;             // Calculate Center of House For Text Position
                     // Half the span to the next cusp centers the house number. The last house
                     // wraps to cusp 0, and +360 fixes a crossing of 0 degrees.
-                    if (k == 11) { dl2 = (double)ls.ElementAt(0) - (double)ls.ElementAt(11); }
-                    else { dl2 = (double)ls.ElementAt(k + 1) - (double)ls.ElementAt(k); }
+                    if (k == 11) { dl2 = ls.ElementAt(0) - ls.ElementAt(11); }
+                    else { dl2 = ls.ElementAt(k + 1) - ls.ElementAt(k); }
                     if (dl2 < 0) { dl2 += 360; }
                     dl2 /= 2;
                     // Screen y grows downward, so sin is negated to draw longitudes
