@@ -16,11 +16,11 @@ namespace Astro
         public void MkAsp(FontFamily ff, System.Drawing.Graphics g, List<int> olist, List<int> alist, int HsType, TInfo inf, int r, int b)
         {
             // The tables are fixed at 20, so olist may hold at most 20 planets.
-            HMSPr[] t = new HMSPr[20];
-            double[,] x = new double[20, 20];
-            double[,] aa = new double[20, 20];
-            LoadBC(inf, olist, t);
-            LoadAspct(t, olist, alist, x, aa);
+            HMSPr[] BC = new HMSPr[20];
+            double[,] BCAspect = new double[20, 20];
+            double[,] BCAngle = new double[20, 20];
+            LoadBC(inf, olist, BC);
+            LoadAspct(BC, olist, alist, BCAspect, BCAngle);
             int c = olist.Count;
             // These are integer divisions, so the grid can stop a few pixels short of r and b. An
             // empty olist gives e=b/2 and d=r.
@@ -51,7 +51,7 @@ namespace Astro
                 drawX1 = j * d + d / 2f;
                 drawY1 = e / 2f;
                 // Retrograde planets get a red glyph in both the header row and the header column.
-                if (t[j - 1].retro == 1)
+                if (BC[j - 1].retro == 1)
                 {
                     drawBrush1 = new SolidBrush(Color.Red);
                 }
@@ -68,12 +68,12 @@ namespace Astro
                 drawBrush1 = new SolidBrush(Color.Black);
                 drawX3 = j * d + d / 2f;
                 drawY3 = e * 1.5f;
-                m = t[j - 1].L;
+                m = BC[j - 1].L;
                 // Hr holds whole degrees, so dividing by 30 gives a sign index from 0 to 11. For
-                // example, Hr=95 gives x1=3, and the label shows 5 degrees into that sign.
-                int x1 = m.Hr / 30;
+                // example, Hr=95 gives sign=3, and the label shows 5 degrees into that sign.
+                int sign = m.Hr / 30;
                 int pidx = olist.ElementAt(j - 1);
-                int ruler = PrimRuler[x1];
+                int ruler = PrimRuler[sign];
                 // PrimRuler stores a 1-based planet number, hence the minus one. IndexOf returns
                 // -1 when the ruler is not in olist, and then the green test is skipped.
                 int ri = olist.IndexOf(ruler - 1);
@@ -81,12 +81,12 @@ namespace Astro
                 {
                     // rs is the 1-based sign of the ruler's position. For example, 200 degrees
                     // gives 7.
-                    int rs = (int)(HMS2DEC(t[ri].L) / 30d + 1d);
+                    int rs = (int)(HMS2DEC(BC[ri].L) / 30d + 1d);
                     // Because && binds tighter than ||, the pidx 2 or 3 condition limits only the
                     // RulesB match.
                     if (rs == RulesA[pidx] || rs == RulesB[pidx] && (pidx == 2 || pidx == 3))
                     {
-                        if (x1 + 1 != rs)
+                        if (sign + 1 != rs)
                         {
                             drawBrush1 = new SolidBrush(Color.Green);
                         }
@@ -95,18 +95,18 @@ namespace Astro
 
                 // The order of these tests matters because each later match overwrites the brush.
                 // Blue beats green, and crimson beats both.
-                if (x1 + 1 == Exalted[pidx] || x1 + 1 == RulesA[pidx] || x1 + 1 == RulesB[pidx])
+                if (sign + 1 == Exalted[pidx] || sign + 1 == RulesA[pidx] || sign + 1 == RulesB[pidx])
                 {
                     drawBrush1 = new SolidBrush(Color.Blue);
                 }
 
-                if (x1 + 1 == Detriment[pidx] || x1 + 1 == Fall[pidx])
+                if (sign + 1 == Detriment[pidx] || sign + 1 == Fall[pidx])
                 {
                     drawBrush1 = new SolidBrush(Color.Crimson);
                 }
 
                 drawFont1 = new Font(ff, e / 2.75f, FontStyle.Regular, GraphicsUnit.Pixel);
-                g.DrawString((m.Hr - x1 * 30) + SignChar.Substring(x1, 1) + m.Min.ToString("##00"), drawFont1, drawBrush1, drawX3, drawY3, drawFormat1);
+                g.DrawString((m.Hr - sign * 30) + SignChar.Substring(sign, 1) + m.Min.ToString("##00"), drawFont1, drawBrush1, drawX3, drawY3, drawFormat1);
             }
 
             // Only pairs with y < x1 are visited. The glyph goes above the diagonal at column
@@ -122,23 +122,23 @@ namespace Astro
                     float drawX1 = (x1 + 1f) * d + d / 2f;
                     float drawY1 = (y + 1f) * e + e * 1.5f;
                     drawBrush1 = new SolidBrush(Color.Black);
-                    // x holds a 1-based aspect code into AspChar. Zero means no aspect and draws a
+                    // BCAspect holds a 1-based aspect code into AspChar. Zero means no aspect and draws a
                     // blank.
-                    if (x[y, x1] > 0d)
+                    if (BCAspect[y, x1] > 0d)
                     {
-                        drawString1 = AspChar.Substring((int)x[y, x1] - 1, 1);
+                        drawString1 = AspChar.Substring((int)BCAspect[y, x1] - 1, 1);
                     }
                     else
                     {
                         drawString1 = " ";
                     }
 
-                    if ((int)x[y, x1] > 0)
+                    if ((int)BCAspect[y, x1] > 0)
                     {
                         // Codes 1, 6, 8, 10 and 15 are drawn red and every other code blue. All
                         // three views use the same set.
-                        if ((int)x[y, x1] == 1 || (int)x[y, x1] == 6 || (int)x[y, x1] == 8 || (int)x[y, x1] == 10
-                            || (int)x[y, x1] == 15)
+                        if ((int)BCAspect[y, x1] == 1 || (int)BCAspect[y, x1] == 6 || (int)BCAspect[y, x1] == 8 || (int)BCAspect[y, x1] == 10
+                            || (int)BCAspect[y, x1] == 15)
                         {
                             drawBrush1 = new SolidBrush(Color.Red);
                         }
@@ -151,13 +151,13 @@ namespace Astro
                     drawFont1 = new Font(ff, e, FontStyle.Bold, GraphicsUnit.Pixel);
                     g.DrawString(drawString1, drawFont1, drawBrush1, drawX1, drawY1, drawFormat1);
                     drawBrush1 = new SolidBrush(Color.Black);
-                    // aa holds the orb in decimal degrees, shown here as degrees:minutes.
-                    HMS m = DEC2HMS(aa[y, x1]);
+                    // BCAngle holds the orb in decimal degrees, shown here as degrees:minutes.
+                    HMS m = DEC2HMS(BCAngle[y, x1]);
                     drawBrush1 = new SolidBrush(Color.Black);
-                    if ((int)x[y, x1] > 0)
+                    if ((int)BCAspect[y, x1] > 0)
                     {
-                        if ((int)x[y, x1] == 1 || (int)x[y, x1] == 6 || (int)x[y, x1] == 8 || (int)x[y, x1] == 10
-                            || (int)x[y, x1] == 15)
+                        if ((int)BCAspect[y, x1] == 1 || (int)BCAspect[y, x1] == 6 || (int)BCAspect[y, x1] == 8 || (int)BCAspect[y, x1] == 10
+                            || (int)BCAspect[y, x1] == 15)
                         {
                             drawBrush1 = new SolidBrush(Color.Red);
                         }
@@ -181,28 +181,28 @@ namespace Astro
         /// </summary>
         public void MkCht2(FontFamily ff, System.Drawing.Graphics g, List<int> olist, List<int> alist, int HsType, TInfo inf1, TInfo inf2, int r, int b)
         {
-            HMSPr[] t = new HMSPr[20];
-            HMSPr[] x = new HMSPr[20];
-            double[,] aa = new double[20, 20];
-            double[,] ab = new double[20, 20];
-            LoadBC(inf1, olist, t);
-            LoadBC(inf2, olist, x);
-            LoadAsp2(t, x, olist, alist, aa, ab);
+            HMSPr[] BC1 = new HMSPr[20];
+            HMSPr[] BC2 = new HMSPr[20];
+            double[,] BCAspect = new double[20, 20];
+            double[,] BCAngle = new double[20, 20];
+            LoadBC(inf1, olist, BC1);
+            LoadBC(inf2, olist, BC2);
+            LoadAsp2(BC1, BC2, olist, alist, BCAspect, BCAngle);
             Pen linePen = new Pen(Color.Black);
             Font drawFont1 = new Font(ff, 12f, FontStyle.Bold, GraphicsUnit.Pixel);
             SolidBrush drawBrush1 = new SolidBrush(Color.Red);
             StringFormat drawFormat1 = new StringFormat(){Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center};
-            double mth = JulDate(inf1.Date, inf1.Time, inf1.Place.TZ, inf1.DST);
-            HMSPr mat = Posn2HMSPr(PlanPos(mth, 0));
-            HMSPr ms = Posn2HMSPr(MoonPos(mth));
-            // mlv is a reference longitude, wrapped into 0 to 360 by RangeX, less a small sine
+            double J = JulDate(inf1.Date, inf1.Time, inf1.Place.TZ, inf1.DST);
+            HMSPr bc0 = Posn2HMSPr(PlanPos(J, 0));
+            HMSPr bm = Posn2HMSPr(MoonPos(J));
+            // Node is the mean lunar node longitude, wrapped into 0 to 360 by RangeX, less a small sine
             // term. Both eclipse tests measure the Moon, and for a solar eclipse the Sun too,
             // against it.
-            double mlv = RangeX(N[1] - 0.0529539d * (mth - JDEpoch), 0d, 360d, 360d) - 0.16d * Math.Sin(PlanPos(mth, 0).Xtra * D2R);
+            double Node = RangeX(N[1] - 0.0529539d * (J - JDEpoch), 0d, 360d, 360d) - 0.16d * Math.Sin(PlanPos(J, 0).Xtra * D2R);
             // The lunar test needs the Moon and Sun between 175 and 185 degrees apart and the Moon
-            // within 12.25 degrees of mlv or of the point opposite it, measured across 360.
-            if (Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) > 175d && Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) < 185d
-                && NodeDist(HMS2DEC(ms.L), mlv) < 12.25d)
+            // within 12.25 degrees of Node or of the point opposite it, measured across 360.
+            if (Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) > 175d && Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) < 185d
+                && NodeDist(HMS2DEC(bm.L), Node) < 12.25d)
             {
                 // Chart 1's note sits at the bottom left. The lunar and solar notes share one
                 // spot.
@@ -211,9 +211,9 @@ namespace Astro
 
             // The test accepts above 355 as well as below 5, so a pair on either side of 0 degrees
             // still counts. For example, Moon 358 and Sun 2 differ by 356.
-            if (Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) > 355d || Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) < 5d)
+            if (Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) > 355d || Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) < 5d)
             {
-                if (NodeDist(HMS2DEC(ms.L), mlv) < 18.5d && NodeDist(HMS2DEC(mat.L), mlv) < 18.5d)
+                if (NodeDist(HMS2DEC(bm.L), Node) < 18.5d && NodeDist(HMS2DEC(bc0.L), Node) < 18.5d)
                 {
                     g.DrawString("Solar Eclipse", drawFont1, drawBrush1, 5f, b - 16);
                 }
@@ -221,19 +221,19 @@ namespace Astro
 
             // The same tests are repeated for chart 2, with the note placed 150 pixels from the
             // right edge.
-            mth = JulDate(inf2.Date, inf2.Time, inf2.Place.TZ, inf2.DST);
-            mat = Posn2HMSPr(PlanPos(mth, 0));
-            ms = Posn2HMSPr(MoonPos(mth));
-            mlv = RangeX(N[1] - 0.0529539d * (mth - JDEpoch), 0d, 360d, 360d) - 0.16d * Math.Sin(PlanPos(mth, 0).Xtra * D2R);
-            if (Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) > 175d && Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) < 185d
-                && NodeDist(HMS2DEC(ms.L), mlv) < 12.25d)
+            J = JulDate(inf2.Date, inf2.Time, inf2.Place.TZ, inf2.DST);
+            bc0 = Posn2HMSPr(PlanPos(J, 0));
+            bm = Posn2HMSPr(MoonPos(J));
+            Node = RangeX(N[1] - 0.0529539d * (J - JDEpoch), 0d, 360d, 360d) - 0.16d * Math.Sin(PlanPos(J, 0).Xtra * D2R);
+            if (Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) > 175d && Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) < 185d
+                && NodeDist(HMS2DEC(bm.L), Node) < 12.25d)
             {
                 g.DrawString("Lunar Eclipse", drawFont1, drawBrush1, (r - 150), b - 16);
             }
 
-            if (Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) > 355d || Math.Abs(HMS2DEC(ms.L) - HMS2DEC(mat.L)) < 5d)
+            if (Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) > 355d || Math.Abs(HMS2DEC(bm.L) - HMS2DEC(bc0.L)) < 5d)
             {
-                if (NodeDist(HMS2DEC(ms.L), mlv) < 18.5d && NodeDist(HMS2DEC(mat.L), mlv) < 18.5d)
+                if (NodeDist(HMS2DEC(bm.L), Node) < 18.5d && NodeDist(HMS2DEC(bc0.L), Node) < 18.5d)
                 {
                     g.DrawString("Solar Eclipse", drawFont1, drawBrush1, (r - 150), b - 16);
                 }
@@ -262,7 +262,7 @@ namespace Astro
             {
                 // Sign divisions are drawn every 30 degrees (pi/6 radians), between the 0.8k and k
                 // circles.
-                g.DrawLine(Pens.Black, (int)((double)(h / 2) * Math.Cos(i * 0.5235987755983333d) + (double)(r / 2)), (int)((double)(h / 2) * Math.Sin(i * 0.5235987755983333d) + (double)(b / 2)), (int)((double)(k / 2) * Math.Cos(i * 0.5235987755983333d) + (double)(r / 2)), (int)((double)(k / 2) * Math.Sin(i * 0.5235987755983333d) + (double)(b / 2)));
+                g.DrawLine(Pens.Black, (int)(h / 2 * Math.Cos(i * 0.5235987755983333d) + r / 2), (int)(h / 2 * Math.Sin(i * 0.5235987755983333d) + b / 2), (int)(k / 2 * Math.Cos(i * 0.5235987755983333d) + r / 2), (int)(k / 2 * Math.Sin(i * 0.5235987755983333d) + b / 2));
             }
 
             int m = (int)(k * 0.67d);
@@ -276,12 +276,12 @@ namespace Astro
             // There are 72 ticks, one every 5 degrees (pi/36 radians).
             for (i = 0; i < 72; i++)
             {
-                g.DrawLine(Pens.Black, (int)((double)(o / 2f) * Math.Cos(i * 0.08726646259972222d) + (double)(r / 2f)), (int)((double)(o / 2f) * Math.Sin(i * 0.08726646259972222d) + (double)(b / 2f)), (int)((double)(m / 2f) * Math.Cos(i * 0.08726646259972222d) + (double)(r / 2f)), (int)((double)(m / 2f) * Math.Sin(i * 0.08726646259972222d) + (double)(b / 2f)));
+                g.DrawLine(Pens.Black, (int)(o / 2f * Math.Cos(i * 0.08726646259972222d) + r / 2f), (int)(o / 2f * Math.Sin(i * 0.08726646259972222d) + b / 2f), (int)(m / 2f * Math.Cos(i * 0.08726646259972222d) + r / 2f), (int)(m / 2f * Math.Sin(i * 0.08726646259972222d) + b / 2f));
             }
 
             // n is the radius halfway across the sign band, where the sign glyphs are centred.
-            float n = h / 2f + (k - (float)h) / 4f;
-            drawFont1 = new Font(ff, (float)((double)(k - h) / 2d - 2d), FontStyle.Bold, GraphicsUnit.Pixel);
+            float n = h / 2f + (k - h) / 4f;
+            drawFont1 = new Font(ff, (float)((k - h) / 2d - 2d), FontStyle.Bold, GraphicsUnit.Pixel);
             for (i = 0; i < 12; i++)
             {
                 // Element values 1 to 4 pick a colour. Any other value keeps the black brush reset
@@ -308,10 +308,10 @@ namespace Astro
                 drawBrush1 = new SolidBrush(System.Drawing.Color.Black);
             }
 
-            drawFont1 = new Font(ff, (float)(((double)k - h) / 3d - 2d), FontStyle.Bold, GraphicsUnit.Pixel);
+            drawFont1 = new Font(ff, (float)((k - h) / 3d - 2d), FontStyle.Bold, GraphicsUnit.Pixel);
             for (i = 0; i < olist.Count; i++)
             {
-                if (t[i].retro == 1)
+                if (BC1[i].retro == 1)
                 {
                     drawBrush1 = new SolidBrush(Color.Red);
                 }
@@ -321,17 +321,17 @@ namespace Astro
                 }
 
                 // Chart 1 glyphs sit at radius 0.29k, and chart 2 glyphs further out at 0.36k.
-                g.DrawString(PlanChar.Substring(olist.ElementAt(i), 1), drawFont1, drawBrush1, k * 0.29f * (float)Math.Cos(HMS2DEC(t[i].L) * D2R) + r / 2f, -k * 0.29f * (float)Math.Sin(HMS2DEC(t[i].L) * D2R) + b / 2f, drawFormat1);
+                g.DrawString(PlanChar.Substring(olist.ElementAt(i), 1), drawFont1, drawBrush1, k * 0.29f * (float)Math.Cos(HMS2DEC(BC1[i].L) * D2R) + r / 2f, -k * 0.29f * (float)Math.Sin(HMS2DEC(BC1[i].L) * D2R) + b / 2f, drawFormat1);
                 drawBrush1 = new SolidBrush(Color.Black);
                 linePen = new Pen(Color.Red, 2f);
                 // This tick spans the degree band between the o and m circles at the planet's
                 // longitude.
-                g.DrawLine(linePen, (int)((double)(o / 2f) * Math.Cos(D2R * HMS2DEC(t[i].L)) + r / 2f), (int)((double)(-o / 2f) * Math.Sin(D2R * HMS2DEC(t[i].L)) + b / 2f), (int)((double)(m / 2f) * Math.Cos(D2R * HMS2DEC(t[i].L)) + r / 2f), (int)((double)(-m / 2f) * Math.Sin(D2R * HMS2DEC(t[i].L)) + b / 2f));
+                g.DrawLine(linePen, (int)(o / 2f * Math.Cos(D2R * HMS2DEC(BC1[i].L)) + r / 2f), (int)(-o / 2f * Math.Sin(D2R * HMS2DEC(BC1[i].L)) + b / 2f), (int)(m / 2f * Math.Cos(D2R * HMS2DEC(BC1[i].L)) + r / 2f), (int)(-m / 2f * Math.Sin(D2R * HMS2DEC(BC1[i].L)) + b / 2f));
             }
 
             for (i = 0; i < olist.Count; i++)
             {
-                if (x[i].retro == 1)
+                if (BC2[i].retro == 1)
                 {
                     drawBrush1 = new SolidBrush(Color.Red);
                 }
@@ -340,22 +340,22 @@ namespace Astro
                     drawBrush1 = new SolidBrush(Color.Black);
                 }
 
-                g.DrawString(PlanChar.Substring(olist.ElementAt(i), 1), drawFont1, drawBrush1, k * 0.36f * (float)Math.Cos(HMS2DEC(x[i].L) * D2R) + r / 2f, -k * 0.36f * (float)Math.Sin(HMS2DEC(x[i].L) * D2R) + b / 2f, drawFormat1);
+                g.DrawString(PlanChar.Substring(olist.ElementAt(i), 1), drawFont1, drawBrush1, k * 0.36f * (float)Math.Cos(HMS2DEC(BC2[i].L) * D2R) + r / 2f, -k * 0.36f * (float)Math.Sin(HMS2DEC(BC2[i].L) * D2R) + b / 2f, drawFormat1);
                 drawBrush1 = new SolidBrush(Color.Black);
                 linePen = new Pen(Color.Blue, 2f);
-                g.DrawLine(linePen, (int)((double)(o / 2f) * Math.Cos(D2R * HMS2DEC(x[i].L)) + r / 2f), (int)((double)(-o / 2f) * Math.Sin(D2R * HMS2DEC(x[i].L)) + b / 2f), (int)((double)(m / 2f) * Math.Cos(D2R * HMS2DEC(x[i].L)) + r / 2f), (int)((double)(-m / 2f) * Math.Sin(D2R * HMS2DEC(x[i].L)) + b / 2f));
+                g.DrawLine(linePen, (int)(o / 2f * Math.Cos(D2R * HMS2DEC(BC2[i].L)) + r / 2f), (int)(-o / 2f * Math.Sin(D2R * HMS2DEC(BC2[i].L)) + b / 2f), (int)(m / 2f * Math.Cos(D2R * HMS2DEC(BC2[i].L)) + r / 2f), (int)(-m / 2f * Math.Sin(D2R * HMS2DEC(BC2[i].L)) + b / 2f));
             }
 
-            // Every pair is visited, including i == q, because aa relates chart 1 planet i to
+            // Every pair is visited, including i == q, because BCAspect relates chart 1 planet i to
             // chart 2 planet q and is not symmetric. The chords are drawn at radius 0.24k.
             for (i = 0; i < olist.Count; i++)
             {
                 for (int q = 0; q < olist.Count; q++)
                 {
-                    if ((int)aa[i, q] > 0)
+                    if ((int)BCAspect[i, q] > 0)
                     {
-                        if ((int)aa[i, q] == 1 || (int)aa[i, q] == 6 || (int)aa[i, q] == 8 || (int)aa[i, q] == 10
-                            || (int)aa[i, q] == 15)
+                        if ((int)BCAspect[i, q] == 1 || (int)BCAspect[i, q] == 6 || (int)BCAspect[i, q] == 8 || (int)BCAspect[i, q] == 10
+                            || (int)BCAspect[i, q] == 15)
                         {
                             linePen = new Pen(Color.Red);
                         }
@@ -364,16 +364,16 @@ namespace Astro
                             linePen = new Pen(Color.Blue);
                         }
 
-                        float singleX = (float)HMS2DEC(t[i].L);
-                        float singleY = (float)HMS2DEC(x[q].L);
-                        g.DrawLine(linePen, (int)((double)((float)k * 0.24d) * Math.Cos(D2R * singleX) + (double)(r / 2)), (int)((double)(-(double)k * 0.24d) * Math.Sin(D2R * singleX) + (double)(b / 2)), (int)((double)((float)k * 0.24d) * Math.Cos(D2R * singleY) + (double)(r / 2)), (int)((double)(-((float)k * 0.24d)) * Math.Sin(D2R * singleY) + (double)(b / 2)));
+                        float X1 = (float)HMS2DEC(BC1[i].L);
+                        float X2 = (float)HMS2DEC(BC2[q].L);
+                        g.DrawLine(linePen, (int)(k * 0.24 * Math.Cos(D2R * X1) + r / 2), (int)(-k * 0.24 * Math.Sin(D2R * X1) + b / 2), (int)(k * 0.24 * Math.Cos(D2R * X2) + r / 2), (int)(-k * 0.24 * Math.Sin(D2R * X2) + b / 2));
                         // This is an exact compare. Code 1 also marks an "o" at the chart 1 end of
                         // the chord.
-                        if (aa[i, q] == 1d)
+                        if (BCAspect[i, q] == 1d)
                         {
                             drawBrush1 = new SolidBrush(Color.Red);
-                            drawFont1 = new Font(ff, (float)(((double)k - h) / 5d), FontStyle.Bold, GraphicsUnit.Pixel);
-                            g.DrawString("o", drawFont1, drawBrush1, (int)((double)((float)k * 0.24d) * Math.Cos(D2R * singleX) + (double)(r / 2)), (int)((double)(-(double)k * 0.24d) * Math.Sin(D2R * singleX) + (double)(b / 2)), drawFormat1);
+                            drawFont1 = new Font(ff, (float)((k - h) / 5d), FontStyle.Bold, GraphicsUnit.Pixel);
+                            g.DrawString("o", drawFont1, drawBrush1, (int)(k * 0.24 * Math.Cos(D2R * X1) + r / 2), (int)(-k * 0.24 * Math.Sin(D2R * X1) + b / 2), drawFormat1);
                         }
 
                         linePen = new Pen(Color.Black);
@@ -389,13 +389,13 @@ namespace Astro
         /// </summary>
         public void MkAsp2(FontFamily ff, System.Drawing.Graphics g, List<int> olist, List<int> alist, int HsType, TInfo inf1, TInfo inf2, int r, int b)
         {
-            HMSPr[] t = new HMSPr[20];
-            HMSPr[] x = new HMSPr[20];
-            double[,] aa = new double[20, 20];
-            double[,] ab = new double[20, 20];
-            LoadBC(inf1, olist, t);
-            LoadBC(inf2, olist, x);
-            LoadAsp2(t, x, olist, alist, aa, ab);
+            HMSPr[] BC1 = new HMSPr[20];
+            HMSPr[] BC2 = new HMSPr[20];
+            double[,] BCAspect = new double[20, 20];
+            double[,] BCAngle = new double[20, 20];
+            LoadBC(inf1, olist, BC1);
+            LoadBC(inf2, olist, BC2);
+            LoadAsp2(BC1, BC2, olist, alist, BCAspect, BCAngle);
 
             int c = olist.Count;
             int d = b / (c + 2);
@@ -423,7 +423,7 @@ namespace Astro
                 HMS m;
                 drawX1 = i * e + e * 1.5f;
                 drawY1 = d / 2f;
-                if (x[i - 1].retro == 1)
+                if (BC2[i - 1].retro == 1)
                 {
                     drawBrush1 = new SolidBrush(Color.Red);
                 }
@@ -436,7 +436,7 @@ namespace Astro
                 g.DrawString(PlanChar.Substring(olist.ElementAt(i - 1), 1), drawFont1, drawBrush1, drawX1, drawY1, drawFormat1);
                 drawX2 = e / 2f;
                 drawY2 = i * d + d * 1.5f;
-                if (t[i - 1].retro == 1)
+                if (BC1[i - 1].retro == 1)
                 {
                     drawBrush1 = new SolidBrush(Color.Red);
                 }
@@ -450,64 +450,64 @@ namespace Astro
                 drawBrush1 = new SolidBrush(Color.Black);
                 drawX1 = i * e + e * 1.5f;
                 drawY1 = d * 1.5f;
-                m = x[i - 1].L;
+                m = BC2[i - 1].L;
                 // This cell uses the same dignity colouring as MkAsp, applied to chart 2's
                 // position in the header row.
-                int x1 = m.Hr / 30; 
+                int sign = m.Hr / 30; 
                 int pidx = olist.ElementAt(i-1);
-                int ruler = PrimRuler[x1];
+                int ruler = PrimRuler[sign];
                 int ri = olist.IndexOf(ruler - 1);
                 if (ri > -1)
                 {
-                    int rs = (int)(HMS2DEC(x[ri].L) / 30d + 1d);
+                    int rs = (int)(HMS2DEC(BC2[ri].L) / 30d + 1d);
                     if (rs == RulesA[pidx] || rs == RulesB[pidx] && (pidx == 2 || pidx == 3))
                     {
-                        if (x1 + 1 != rs)
+                        if (sign + 1 != rs)
                         {
                             drawBrush1 = new SolidBrush(Color.Green);
                         }
                     }
                 }
 
-                if (x1 + 1 == Exalted[pidx] || x1 + 1 == RulesA[pidx] || x1 + 1 == RulesB[pidx])
+                if (sign + 1 == Exalted[pidx] || sign + 1 == RulesA[pidx] || sign + 1 == RulesB[pidx])
                 {
                     drawBrush1 = new SolidBrush(Color.Blue);
                 }
 
-                if (x1 + 1 == Detriment[pidx] || x1 + 1 == Fall[pidx])
+                if (sign + 1 == Detriment[pidx] || sign + 1 == Fall[pidx])
                 {
                     drawBrush1 = new SolidBrush(Color.Crimson);
                 }
 
                 drawFont1 = new Font(ff, d / 2.75f, FontStyle.Regular, GraphicsUnit.Pixel);
-                g.DrawString((m.Hr - x1 * 30) + SignChar.Substring(x1, 1) + m.Min.ToString("##00"), drawFont1, drawBrush1, drawX1, drawY1, drawFormat1);
+                g.DrawString((m.Hr - sign * 30) + SignChar.Substring(sign, 1) + m.Min.ToString("##00"), drawFont1, drawBrush1, drawX1, drawY1, drawFormat1);
                 drawBrush1 = new SolidBrush(Color.Black);
                 drawY1 = i * d + d * 1.5f;
                 drawX1 = e * 1.5f;
-                m = t[i - 1].L;
-                x1 = m.Hr / 30;
-                ruler = PrimRuler[x1];
+                m = BC1[i - 1].L;
+                sign = m.Hr / 30;
+                ruler = PrimRuler[sign];
                 ri = olist.IndexOf(ruler - 1);
                 if (ri > -1)
                 {
-                    int rs = (int)(HMS2DEC(t[ri].L) / 30d + 1d);
+                    int rs = (int)(HMS2DEC(BC1[ri].L) / 30d + 1d);
                     // pidx is unchanged because row and column i refer to the same planet in
                     // olist.
                     if (rs == RulesA[pidx] || rs == RulesB[pidx] && (pidx == 2 || pidx == 3))
                     {
-                        if (x1 + 1 != rs)
+                        if (sign + 1 != rs)
                         {
                             drawBrush1 = new SolidBrush(Color.Green);
                         }
                     }
                 }
 
-                if (x1 + 1 == Exalted[pidx] || x1 + 1 == RulesA[pidx] || x1 + 1 == RulesB[pidx])
+                if (sign + 1 == Exalted[pidx] || sign + 1 == RulesA[pidx] || sign + 1 == RulesB[pidx])
                 {
                     drawBrush1 = new SolidBrush(Color.Blue);
                 }
 
-                if (x1 + 1 == Detriment[pidx] || x1 + 1 == Fall[pidx])
+                if (sign + 1 == Detriment[pidx] || sign + 1 == Fall[pidx])
                 {
                     // Chart 1 labels use Red for detriment or fall, where chart 2 labels use
                     // Crimson.
@@ -515,7 +515,7 @@ namespace Astro
                 }
 
                 drawFont1 = new Font(ff, d / 2.75f, FontStyle.Regular, GraphicsUnit.Pixel);
-                g.DrawString((m.Hr - x1 * 30) + SignChar.Substring(x1, 1) + m.Min.ToString("##00"), drawFont1, drawBrush1, drawX1, drawY1, drawFormat1);
+                g.DrawString((m.Hr - sign * 30) + SignChar.Substring(sign, 1) + m.Min.ToString("##00"), drawFont1, drawBrush1, drawX1, drawY1, drawFormat1);
             }
 
             drawFont1 = new Font(ff, d / 2f, FontStyle.Bold, GraphicsUnit.Pixel);
@@ -535,19 +535,19 @@ namespace Astro
                     float drawY1 = (y + 1f) * d + d * 1.5f;
                     // A code of zero leaves the cell blank. Otherwise the code indexes AspChar
                     // from 1.
-                    if (aa[y, z] > 0d)
+                    if (BCAspect[y, z] > 0d)
                     {
-                        drawString1 = AspChar.Substring((int)aa[y, z] - 1, 1);
+                        drawString1 = AspChar.Substring((int)BCAspect[y, z] - 1, 1);
                     }
                     else
                     {
                         drawString1 = " ";
                     }
 
-                    if ((int)aa[y, z] > 0)
+                    if ((int)BCAspect[y, z] > 0)
                     {
-                        if ((int)aa[y, z] == 1 || (int)aa[y, z] == 6 || (int)aa[y, z] == 8 || (int)aa[y, z] == 10
-                            || (int)aa[y, z] == 15)
+                        if ((int)BCAspect[y, z] == 1 || (int)BCAspect[y, z] == 6 || (int)BCAspect[y, z] == 8 || (int)BCAspect[y, z] == 10
+                            || (int)BCAspect[y, z] == 15)
                         {
                             drawBrush1 = new SolidBrush(Color.Red);
                         }
