@@ -16,11 +16,7 @@ namespace Astro
         /// <returns>planetary info</returns>
         public string MkChtStr(TInfo info, List<int> olist, List<int> alist, int HsType, int ChType)
         {
-            // info is a reference type, so Event is the caller's object and the first new TInfo is
-            // discarded.
-            TInfo Event = new TInfo();
-            Event = info;
-            List<double> HouseLines = new List<double>();
+            TInfo Event = info;
             HMSPr[] BC = new HMSPr[20];
             double[,] A=new double[20, 20];
             double[,] P=new double[20, 20];
@@ -32,10 +28,9 @@ namespace Astro
             LoadAspct(BC, olist, alist, A, P);
             // HouseLines holds 12 cusp longitudes in house order. These are read only when HsType
             // is above zero.
-            HouseLines = SetHouseLines(Event, HsType);
+            List<double> HouseLines = SetHouseLines(Event, HsType);
 
-            string Line;
-            Line = "";
+            string Line = "";
             Line += CType[ChType] + " Chart for:\n";
             Line += "Name: " + Event.Name + "     Sex: ";
             // MF is 0 for M and 1 for F. Any other value prints O.
@@ -58,7 +53,7 @@ namespace Astro
             // Local time and the zone plus DST offset are removed from the Julian day to get the
             // date at local midnight. This keeps the weekday from shifting when the UT date
             // differs from the local date.
-            Line += WkDay[DayOfWk(DayNum + ((double)Event.Place.TZ + Event.DST - HMS2DEC(InputLT)) / 24.0)].Substring(0, 3);
+            Line += WkDay[DayOfWk(DayNum + (Event.Place.TZ + Event.DST - HMS2DEC(InputLT)) / 24.0)].Substring(0, 3);
             // Event.Date is an HMS used as a date: Hr is the year, Min is the month from 1 to 12,
             // and Sec is the day. The month name is taken to three letters.
             Line += ", " + Event.Date.Sec + MnthName[Event.Date.Min - 1].Substring(0, 3) + Event.Date.Hr + "    ";
@@ -83,8 +78,7 @@ namespace Astro
 
             Line += "Loc: " + Event.Place.City + ", " + Event.Place.State + ", " + Event.Place.Country + "\n";
             int ns;
-            HMS HLat = new HMS();
-            HMS H = DEC2HMS(Event.Place.Lat);
+            HMS HLat;
             // The latitude is shown as a magnitude with an N or S suffix, and longitude below is
             // shown with E or W. Zero counts as N and E.
             if (Event.Place.Lat < 0)
@@ -104,7 +98,7 @@ namespace Astro
             if (ns == 1) { Line += "N"; } else { Line += "S"; }
 
             int ew;
-            HMS HLng = new HMS();
+            HMS HLng;
             if (Event.Place.Lng < 0)
             {
                 HLng = DEC2HMS(-Event.Place.Lng);
@@ -162,14 +156,12 @@ namespace Astro
             // The year is put back so that the Chinese new year offset is measured from 1 January
             // of the event year.
             Todate.Hr -= 1;
-            HMS AYr = new HMS();
-            AYr = AnimalYear(Event.Date);
+            HMS AYr = AnimalYear(Event.Date);
             // AnimalYear returns the animal index in Hr and the day offset from 1 January in Min.
             Line += "Chinese Yr: " + Animal[AYr.Hr];
             //AYr.Min holds the yr begin julian day offset
             ToDayNum = JulDate(Todate, Time0, Event.Place.TZ, Event.DST) + AYr.Min;
-            HMSPr ymd = new HMSPr();
-            ymd = JD2Date(ToDayNum);
+            HMSPr ymd = JD2Date(ToDayNum);
             if (JulDate(Event.Date, Time0, Event.Place.TZ, Event.DST) < ToDayNum)
             {
                 Line += " ends ";
@@ -211,7 +203,7 @@ namespace Astro
                     bhouse[i, j] = 0;
                 }
             }
-            HMS degs = new HMS();
+            HMS degs;
             int myhs = 0;
             int ssr, pps;
 
@@ -256,7 +248,7 @@ namespace Astro
                     // PrimRuler is one-based, while olist holds zero-based body numbers, hence the
                     // minus one. If the sign's ruler is not in the chart, IndexOf gives -1 and the
                     // mutual-reception test is skipped.
-                    int pplabl = (int)(olist.IndexOf(pps - 1));
+                    int pplabl = olist.IndexOf(pps - 1);
                     if (pplabl > -1)
                     {
                         // The ruler's sign is also made one-based, so 0 to 30 degrees gives 1. It
@@ -377,12 +369,9 @@ namespace Astro
         /// <returns>planetary info</returns>
         public string MkCht2Str(TInfo info, TInfo info2, List<int> olist, List<int> alist, int HsType, int ChType)
         {
-            TInfo Event = new TInfo();
-            Event = info;
+            TInfo Event = info;
             //2 charts may be compared
-            TInfo Event2 = new TInfo();
-            Event2 = info2;
-            List<double> HouseLines = new List<double>();
+            TInfo Event2 = info2;
             HMSPr[] BC = new HMSPr[20];
             double[,] A = new double[20, 20];
             double[,] P = new double[20, 20];
@@ -392,10 +381,9 @@ namespace Astro
 
             //Calculate poistions of Planet aspects
             LoadAspct(BC, olist, alist, A, P);
-            HouseLines = SetHouseLines(Event, HsType);
+            List<double> HouseLines = SetHouseLines(Event, HsType);
 
-            string Line;
-            Line = "";
+            string Line = "";
             Line += CType[ChType] + " Info:\n";
             // Only chart type 1 prints name and sex. Other types print the event name.
             if (ChType == 1)
@@ -427,7 +415,7 @@ namespace Astro
                 InputLT = Event2.Time;
                 DayNum = JulDate(Event2.Date, InputLT, Event2.Place.TZ, Event2.DST);
                 Line += "PDt: ";
-                Line += WkDay[DayOfWk(DayNum + ((double)Event2.Place.TZ + Event2.DST - HMS2DEC(InputLT)) / 24.0)].Substring(0, 3);
+                Line += WkDay[DayOfWk(DayNum + (Event2.Place.TZ + Event2.DST - HMS2DEC(InputLT)) / 24.0)].Substring(0, 3);
                 Line += ", " + Event2.Date.Sec + MnthName[Event2.Date.Min - 1].Substring(0, 3) + Event2.Date.Hr + "  ";
 
                 Line += Event2.Time.Hr.ToString("#0") + ":" +
@@ -441,7 +429,7 @@ namespace Astro
             InputLT = Event.Time;
             DayNum = JulDate(Event.Date, InputLT, Event.Place.TZ, Event.DST);
             Line += "CDt: ";
-            Line += WkDay[DayOfWk(DayNum + ((double)Event.Place.TZ + Event.DST - HMS2DEC(InputLT)) / 24.0)].Substring(0, 3);
+            Line += WkDay[DayOfWk(DayNum + (Event.Place.TZ + Event.DST - HMS2DEC(InputLT)) / 24.0)].Substring(0, 3);
             // The date parts are formatted explicitly here, unlike the single-chart report, so the
             // day and year show without padding.
             Line += ", " + Event.Date.Sec.ToString("#0") + MnthName[Event.Date.Min - 1].Substring(0, 3) + Event.Date.Hr.ToString("####") + "  ";
@@ -462,8 +450,7 @@ namespace Astro
             Line += "Loc: " + Event.Place.City + ", " + Event.Place.State + ", " + Event.Place.Country + "\n";
 
             int ns;
-            HMS HLat = new HMS();
-            HMS H = DEC2HMS(Event.Place.Lat);
+            HMS HLat;
             if (Event.Place.Lat < 0)
             {
                 HLat = DEC2HMS(-Event.Place.Lat);
@@ -481,7 +468,7 @@ namespace Astro
             if (ns == 1) { Line += "N"; } else { Line += "S"; }
 
             int ew;
-            HMS HLng = new HMS();
+            HMS HLng;
             if (Event.Place.Lng < 0)
             {
                 HLng = DEC2HMS(-Event.Place.Lng);
@@ -531,13 +518,11 @@ namespace Astro
             }
             Line += "\n";
             Todate.Hr -= 1;
-            HMS AYr = new HMS();
-            AYr = AnimalYear(Event.Date);
+            HMS AYr = AnimalYear(Event.Date);
             Line += "Chinese Yr: " + Animal[AYr.Hr];
             //AYr.Min holds the yr begin julian day offset
             ToDayNum = JulDate(Todate, Time0, Event.Place.TZ, Event.DST) + AYr.Min;
-            HMSPr ymd = new HMSPr();
-            ymd = JD2Date(ToDayNum);
+            HMSPr ymd = JD2Date(ToDayNum);
             if (JulDate(Event.Date, Time0, Event.Place.TZ, Event.DST) < ToDayNum)
             {
                 Line += " ends ";
@@ -574,7 +559,7 @@ namespace Astro
                     bhouse[i, j] = 0;
                 }
             }
-            HMS degs = new HMS();
+            HMS degs;
             int myhs = 0;
             int ssr, pps;
 
@@ -607,7 +592,7 @@ namespace Astro
                 if (bbody < 10)
                 {
                     pps = PrimRuler[(int)bs];
-                    int pplabl = (int)(olist.IndexOf(pps - 1));
+                    int pplabl = olist.IndexOf(pps - 1);
                     if (pplabl > -1)
                     {
                         ssr = (int)(HMS2DEC(BC[pplabl].L) / 30 + 1);
