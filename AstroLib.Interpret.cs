@@ -22,9 +22,7 @@ namespace Astro
       // Interpret builds the plain chart text; DInterpret builds the same text and adds database
       // passages. The two bodies run step for step alike, so a change to the layout or the math
       // must be made in both.
-      TInfo thisInfo = new TInfo();
-      thisInfo = info;
-      List<double> House = new List<double>();
+      TInfo thisInfo = info;
       HMSPr[] PPos = new HMSPr[20];
       double[,] Aspct = new double[20, 20],
         Dif = new double[20, 20];
@@ -35,7 +33,7 @@ namespace Astro
 
       // With HsType 0 no house lines are used further down; every house section is guarded by
       // HsType > 0.
-      House = SetHouseLines(thisInfo, HsType);
+      List<double> House = SetHouseLines(thisInfo, HsType);
 
       // PDF Datasheet
       string pdfsheet = "Natal Chart for:\n\n";
@@ -56,7 +54,7 @@ namespace Astro
       pdfsheet += ", " + thisInfo.Date.Sec.ToString() + " " + this.MnthName[thisInfo.Date.Min - 1] + " " + thisInfo.Date.Hr.ToString() + "    ";
       pdfsheet += thisInfo.Time.Hr.ToString("#0") + ":" + thisInfo.Time.Min.ToString("##00") + ":" + thisInfo.Time.Sec.ToString("##00");
       pdfsheet += " hrs\n";
-      HMS DST = CalcDST((int)thisInfo.Date.Hr);
+      HMS DST = CalcDST(thisInfo.Date.Hr);
       // CalcDST takes only the year, and its Hr and Min are printed as April and October day
       // numbers, so both days depend on the year alone.
       pdfsheet += "DST= " + thisInfo.DST + "   Begins: " + DST.Hr + " April and Ends: " + DST.Min + " October\n";
@@ -66,36 +64,36 @@ namespace Astro
       string txt = LST.Hr.ToString("#0") + ":" + LST.Min.ToString("##00") + ":" + LST.Sec.ToString("##00");
       pdfsheet += txt + "\n";
       pdfsheet += "Location: " + thisInfo.Place.City + ", " + thisInfo.Place.State + ", " + thisInfo.Place.Country + "\n";
-      int n = 1;
-      HMS Place;
+      int ns = 1;
+      HMS Coord;
       if (thisInfo.Place.Lat < 0)
       {
         // The degrees are formatted from the absolute value and the sign is shown as N or S, so
         // DEC2HMS only ever sees a value of zero or more.
-        Place = DEC2HMS(-thisInfo.Place.Lat);
-        n = -1;
+        Coord = DEC2HMS(-thisInfo.Place.Lat);
+        ns = -1;
       }
       else
-        Place = DEC2HMS(thisInfo.Place.Lat);
-      txt = Place.Hr.ToString("#0") + ":" + Place.Min.ToString("##00") + ":" + Place.Sec.ToString("##00");
+        Coord = DEC2HMS(thisInfo.Place.Lat);
+      txt = Coord.Hr.ToString("#0") + ":" + Coord.Min.ToString("##00") + ":" + Coord.Sec.ToString("##00");
       pdfsheet += "Lat: " + txt;
-      if (n == 1)
+      if (ns == 1)
         pdfsheet += "N";
       else
         pdfsheet += "S";
-      int x = 1;
+      int ew = 1;
       if (thisInfo.Place.Lng < 0)
       {
         // Longitude is handled like latitude: a negative value is printed as W and a positive one
         // as E.
-        Place = DEC2HMS(-thisInfo.Place.Lng);
-        x = -1;
+        Coord = DEC2HMS(-thisInfo.Place.Lng);
+        ew = -1;
       }
       else
-        Place = DEC2HMS(thisInfo.Place.Lng);
-      txt = Place.Hr.ToString("#0") + ":" + Place.Min.ToString("##00") + ":" + Place.Sec.ToString("##00");
+        Coord = DEC2HMS(thisInfo.Place.Lng);
+      txt = Coord.Hr.ToString("#0") + ":" + Coord.Min.ToString("##00") + ":" + Coord.Sec.ToString("##00");
       pdfsheet += "   Lng: " + txt;
-      if (x == 1)
+      if (ew == 1)
         pdfsheet += "E";
       else
         pdfsheet += "W";
@@ -105,60 +103,56 @@ namespace Astro
       pdfsheet += "Sunrise: " + txt;
       txt = SunUp.B.Hr.ToString("#0") + ":" + SunUp.B.Min.ToString("##00") + ":" + SunUp.B.Sec.ToString("##00");
       pdfsheet += "  Sunset: " + txt + "  ";
-      // Phase is a date of 1 January in the birth year, with Hr as the year, Min = 1 and Sec = 1.
+      // Todate is a date of 1 January in the birth year, with Hr as the year, Min = 1 and Sec = 1.
       // It is used for the year-length sums below.
-      HMS Phase = new HMS { Hr = thisInfo.Date.Hr, Min = 1, Sec = 1 };
+      HMS Todate = new HMS { Hr = thisInfo.Date.Hr, Min = 1, Sec = 1 };
       // MoonPhase is scaled by 10000 and rounded, then divided by 100, which keeps two decimals of
       // a percentage. For example 0.73456 gives 7346, printed as 73.46%.
       double lun = Math.Floor(MoonPhase(PlanPos(JD, 0), MoonPos(JD)) * 10000 + 0.5);
       pdfsheet += "Moon Phase: " + (lun / 100).ToString() + "%\n";
       double tday = JulDate(thisInfo.Date, this.Time0, 0, 0);
-      double yday = JulDate(Phase, this.Time0, 0, 0);
-      // Moving Phase to 1 January of the next year gives the year length as nyr - yday. A length
+      double yday = JulDate(Todate, this.Time0, 0, 0);
+      // Moving Todate to 1 January of the next year gives the year length as nyr - yday. A length
       // of 366 days marks a leap year.
-      Phase.Hr++;
-      double nyr = JulDate(Phase, this.Time0, 0, 0);
+      Todate.Hr++;
+      double nyr = JulDate(Todate, this.Time0, 0, 0);
       pdfsheet += "Days since New Year: " + ((int)(tday - yday)).ToString() + "   Till New Years: " + ((int)(nyr - tday)).ToString();
       if ((int)(nyr - yday) == 366)
         pdfsheet += "   (Leap Year)";
       pdfsheet += "\n";
-      // Phase is set back to 1 January of the birth year because the Chinese year date below is
+      // Todate is set back to 1 January of the birth year because the Chinese year date below is
       // counted from it.
-      Phase.Hr--;
-      HMS Red0 = new HMS();
-      Red0 = AnimalYear(thisInfo.Date);
-      pdfsheet += "Chinese Year of the " + this.Animal[Red0.Hr];
-      // The day count Red0.Min is added to 1 January of the birth year, and JD2Date turns the
+      Todate.Hr--;
+      HMS AYr = AnimalYear(thisInfo.Date);
+      pdfsheet += "Chinese Year of the " + this.Animal[AYr.Hr];
+      // The day count AYr.Min is added to 1 January of the birth year, and JD2Date turns the
       // result back into the day and month that are printed.
-      tday = JulDate(Phase, this.Time0, thisInfo.Place.TZ, thisInfo.DST) + Red0.Min;
-      HMSPr Tday = new HMSPr();
-      Tday = JD2Date(tday);
+      tday = JulDate(Todate, this.Time0, thisInfo.Place.TZ, thisInfo.DST) + AYr.Min;
+      HMSPr ymd = JD2Date(tday);
       // The birth date is compared with that day at Time0. Before it, the animal year named here
       // is the one ending; on or after it, that year has begun.
       if (JulDate(thisInfo.Date, this.Time0, thisInfo.Place.TZ, thisInfo.DST) < tday)
         pdfsheet += " ends ";
       else
         pdfsheet += " began ";
-      pdfsheet += Tday.L.Sec.ToString("#0") + " " + this.MnthName[Tday.L.Min - 1] + "\n\n";
+      pdfsheet += ymd.L.Sec.ToString("#0") + " " + this.MnthName[ymd.L.Min - 1] + "\n\n";
       double tday2 = JulDate(thisInfo.Date, thisInfo.Time, thisInfo.Place.TZ, thisInfo.DST);
-      HMSPr sun = new HMSPr();
-      sun = Posn2HMSPr(PlanPos(tday2, 0));
-      HMSPr lun2 = new HMSPr();
-      lun2 = Posn2HMSPr(MoonPos(tday2));
-      // Calculate Nonode
-      double nonode = RangeX(N[1] - 0.0529539 * (tday2 - JDEpoch), 0, 360, 360) - 0.16 * Math.Sin(PlanPos(tday2, 0).Xtra * D2R);
+      HMSPr sun = Posn2HMSPr(PlanPos(tday2, 0));
+      HMSPr moon = Posn2HMSPr(MoonPos(tday2));
+      // Calculate the node
+      double node = RangeX(N[1] - 0.0529539 * (tday2 - JDEpoch), 0, 360, 360) - 0.16 * Math.Sin(PlanPos(tday2, 0).Xtra * D2R);
       // A lunar eclipse is flagged when the Moon is within 5° of opposition (175° to 185° apart)
       // and within 12.25° of either node. NodeDist measures that across 0°/360°.
-      if (Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) > 175 &&
-          Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) < 185 &&
-          NodeDist(HMS2DEC(lun2.L), nonode) < 12.25)
+      if (Math.Abs(HMS2DEC(moon.L) - HMS2DEC(sun.L)) > 175 &&
+          Math.Abs(HMS2DEC(moon.L) - HMS2DEC(sun.L)) < 185 &&
+          NodeDist(HMS2DEC(moon.L), node) < 12.25)
         pdfsheet += "Lunar Eclipse\n\n";
       // A solar eclipse is flagged when the Moon is within 5° of conjunction. The > 355 test
       // covers pairs that straddle 0°, and both bodies must also lie within 18.5° of a node.
-      if (Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) > 355 ||
-          Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) < 5)
-        if (NodeDist(HMS2DEC(lun2.L), nonode) < 18.5 &&
-            NodeDist(HMS2DEC(sun.L), nonode) < 18.5)
+      if (Math.Abs(HMS2DEC(moon.L) - HMS2DEC(sun.L)) > 355 ||
+          Math.Abs(HMS2DEC(moon.L) - HMS2DEC(sun.L)) < 5)
+        if (NodeDist(HMS2DEC(moon.L), node) < 18.5 &&
+            NodeDist(HMS2DEC(sun.L), node) < 18.5)
           pdfsheet += "Solar Eclipse\n\n";
 
       pdfsheet += HType[HsType] + " Houses\n";
@@ -186,7 +180,7 @@ namespace Astro
         }
 
       // convert planet to decimal then find out what section or section cross
-        HMS Zpos = new HMS();
+        HMS Zpos;
         int Ruler = 0, RuleHse = 0;
         for (int l = 0; l < olist.Count; l++)
       {
@@ -196,8 +190,7 @@ namespace Astro
         double Zdec = HMS2DEC(PPos[l].L);
         // The sign index is floor(longitude / 30), from 0 to 11. For example 247.5° gives sign 8
         // and 7.5° within it. A longitude of 360 or more would go past the 12 signs.
-        double Ztemp = Math.Floor(Zdec / 30);
-        i = (int)Ztemp;
+        i = (int)Math.Floor(Zdec / 30);
         // PHsPs is [sign, key], and it feeds the Planets in the Signs list after the loop.
         PHsPs[i, key] = 1;
         Elmnt[this.Element[i]]++;
@@ -222,7 +215,7 @@ namespace Astro
             // For keys 2 and 3 the RulesB sign also counts as a home sign for reception. For the
             // other keys RulesB is reported only as a secondary rulership.
             if (RuleHse == this.RulesA[key] || (RuleHse == this.RulesB[key] && (key == 2 || key == 3)))
-              if ((int)(i + 1) != RuleHse)
+              if (i + 1 != RuleHse)
                 pdfsheet += "[Mutual Reception-" + this.PName[Ruler - 1] + "] ";
               else
                 pdfsheet += "[Primary Ruler] ";
@@ -303,7 +296,7 @@ namespace Astro
         pdfsheet += "\n";
         for (j = 0; j < olist.Count; j++)
         {                                                                  // all other planets
-          int aspct = olist[j];
+          int key2 = olist[j];
           if (l != j)
           {
             // Aspct and Dif are indexed by olist position as [l, j]. An aspect value v greater
@@ -311,7 +304,7 @@ namespace Astro
             double asp = Aspct[l, j];
             if (asp > 0)
             {
-              pdfsheet += "    " + this.AspectTxt[(int)asp - 1] + " " + this.PName[aspct];
+              pdfsheet += "    " + this.AspectTxt[(int)asp - 1] + " " + this.PName[key2];
               if (PPos[j].retro == 1)
                 pdfsheet += "[Rx]";
               Zpos = DEC2HMS(Dif[l, j]);
@@ -378,9 +371,7 @@ namespace Astro
       // found by its relative path.
       SQLiteConnection m_dbConn = new SQLiteConnection(string.Format("Data Source={0};Version=3;FailIfMissing=True;Read Only=True;", "Astro.db"), true);
       m_dbConn.Open();
-      TInfo thisInfo = new TInfo();
-      thisInfo = info;
-      List<double> House = new List<double>();
+      TInfo thisInfo = info;
       HMSPr[] PPos = new HMSPr[20];
       double[,] Aspct = new double[20, 20],
         Dif = new double[20, 20];
@@ -389,7 +380,7 @@ namespace Astro
       // Load the planets aspects
       LoadAspct(PPos, olist, alist, Aspct, Dif);
 
-      House = SetHouseLines(thisInfo, HsType);
+      List<double> House = SetHouseLines(thisInfo, HsType);
 
       // PDF Datasheet
       string pdfsheet = "Natal Chart for:\n\n";
@@ -406,7 +397,7 @@ namespace Astro
       pdfsheet += ", " + thisInfo.Date.Sec.ToString() + " " + this.MnthName[thisInfo.Date.Min - 1] + " " + thisInfo.Date.Hr.ToString() + "    ";
       pdfsheet += thisInfo.Time.Hr.ToString("#0") + ":" + thisInfo.Time.Min.ToString("##00") + ":" + thisInfo.Time.Sec.ToString("##00");
       pdfsheet += " hrs\n";
-      HMS DST = CalcDST((int)thisInfo.Date.Hr);
+      HMS DST = CalcDST(thisInfo.Date.Hr);
       pdfsheet += "DST= " + thisInfo.DST + " ";
       pdfsheet += "   Begins: " + DST.Hr.ToString("#0") + " April and Ends: " + DST.Min.ToString("#0") + " October\n";
       pdfsheet += "JD: " + JD.ToString() + " ";
@@ -415,32 +406,32 @@ namespace Astro
       string txt = LST.Hr.ToString("#0") + ":" + LST.Min.ToString("##00") + ":" + LST.Sec.ToString("##00");
       pdfsheet += txt + "\n";
       pdfsheet += "Location: " + thisInfo.Place.City + ", " + thisInfo.Place.State + ", " + thisInfo.Place.Country + "\n";
-      int n = 1;
-      HMS Place;
+      int ns = 1;
+      HMS Coord;
       if (thisInfo.Place.Lat < 0)
       {
-        Place = DEC2HMS(-thisInfo.Place.Lat);
-        n = -1;
+        Coord = DEC2HMS(-thisInfo.Place.Lat);
+        ns = -1;
       }
       else
-        Place = DEC2HMS(thisInfo.Place.Lat);
-      txt = Place.Hr.ToString("#0") + ":" + Place.Min.ToString("##00") + ":" + Place.Sec.ToString("##00");
+        Coord = DEC2HMS(thisInfo.Place.Lat);
+      txt = Coord.Hr.ToString("#0") + ":" + Coord.Min.ToString("##00") + ":" + Coord.Sec.ToString("##00");
       pdfsheet += "Lat: " + txt;
-      if (n == 1)
+      if (ns == 1)
         pdfsheet += "N";
       else
         pdfsheet += "S";
-      int x = 1;
+      int ew = 1;
       if (thisInfo.Place.Lng < 0)
       {
-        Place = DEC2HMS(-thisInfo.Place.Lng);
-        x = -1;
+        Coord = DEC2HMS(-thisInfo.Place.Lng);
+        ew = -1;
       }
       else
-        Place = DEC2HMS(thisInfo.Place.Lng);
-      txt = Place.Hr.ToString("#0") + ":" + Place.Min.ToString("##00") + ":" + Place.Sec.ToString("##00");
+        Coord = DEC2HMS(thisInfo.Place.Lng);
+      txt = Coord.Hr.ToString("#0") + ":" + Coord.Min.ToString("##00") + ":" + Coord.Sec.ToString("##00");
       pdfsheet += "   Lng: " + txt;
-      if (x == 1)
+      if (ew == 1)
         pdfsheet += "E";
       else
         pdfsheet += "W";
@@ -453,29 +444,27 @@ namespace Astro
       double lun = Math.Floor(MoonPhase(PlanPos(JD, 0), MoonPos(JD)) * 10000 + 0.5);
       pdfsheet += "Moon Phase: " + (lun / 100).ToString() + "%\n";
       double tday = JulDate(thisInfo.Date, this.Time0, 0, 0);
-      HMS Phase = new HMS { Hr = thisInfo.Date.Hr, Min = 1, Sec = 1 };
-      double yday = JulDate(Phase, this.Time0, 0, 0);
-      Phase.Hr++;
-      double nyr = JulDate(Phase, this.Time0, 0, 0);
+      HMS Todate = new HMS { Hr = thisInfo.Date.Hr, Min = 1, Sec = 1 };
+      double yday = JulDate(Todate, this.Time0, 0, 0);
+      Todate.Hr++;
+      double nyr = JulDate(Todate, this.Time0, 0, 0);
       pdfsheet += "Days since New Year: " + ((int)(tday - yday)).ToString() + "   Till New Years: " + ((int)(nyr - tday)).ToString();
       if ((int)(nyr - yday) == 366)
         pdfsheet += "   (Leap Year)";
       pdfsheet += "\n\n";
-      Phase.Hr--;
-      HMS Red0 = new HMS();
-      Red0 = AnimalYear(thisInfo.Date);
-      pdfsheet += "Chinese Year of the " + this.Animal[Red0.Hr];
-      tday = JulDate(Phase, this.Time0, thisInfo.Place.TZ, thisInfo.DST) + Red0.Min;
-      HMSPr Tday = new HMSPr();
-      Tday = JD2Date(tday);
+      Todate.Hr--;
+      HMS AYr = AnimalYear(thisInfo.Date);
+      pdfsheet += "Chinese Year of the " + this.Animal[AYr.Hr];
+      tday = JulDate(Todate, this.Time0, thisInfo.Place.TZ, thisInfo.DST) + AYr.Min;
+      HMSPr ymd = JD2Date(tday);
       if (JulDate(thisInfo.Date, this.Time0, thisInfo.Place.TZ, thisInfo.DST) < tday)
         pdfsheet += " ends ";
       else
         pdfsheet += " began ";
-      pdfsheet += Tday.L.Sec.ToString("#0") + " " + this.MnthName[Tday.L.Min - 1] + "\n";
+      pdfsheet += ymd.L.Sec.ToString("#0") + " " + this.MnthName[ymd.L.Min - 1] + "\n";
       SQLiteCommand m_sqlCmd = m_dbConn.CreateCommand();
       // The animal name is used as a column name in table Chinese. Only the first row is read.
-      m_sqlCmd.CommandText = "SELECT " + this.Animal[Red0.Hr] + " FROM Chinese";
+      m_sqlCmd.CommandText = "SELECT " + this.Animal[AYr.Hr] + " FROM Chinese";
       SQLiteDataReader sqlReader = m_sqlCmd.ExecuteReader();
       sqlReader.Read();
       pdfsheet += sqlReader.GetString(0) + "\n\n";
@@ -483,21 +472,19 @@ namespace Astro
       m_sqlCmd.Dispose();
 
       double tday2 = JulDate(thisInfo.Date, thisInfo.Time, thisInfo.Place.TZ, thisInfo.DST);
-      HMSPr sun = new HMSPr();
-      sun = Posn2HMSPr(PlanPos(tday2, 0));
-      HMSPr lun2 = new HMSPr();
-      lun2 = Posn2HMSPr(MoonPos(tday2));
+      HMSPr sun = Posn2HMSPr(PlanPos(tday2, 0));
+      HMSPr moon = Posn2HMSPr(MoonPos(tday2));
 
-      // Calculate Nonode
-      double nonode = RangeX(N[1] - 0.0529539 * (tday2 - JDEpoch), 0, 360, 360) - 0.16 * Math.Sin(PlanPos(tday2, 0).Xtra * D2R);
-      if (Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) > 175 &&
-          Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) < 185 &&
-          NodeDist(HMS2DEC(lun2.L), nonode) < 12.25)
+      // Calculate the node
+      double node = RangeX(N[1] - 0.0529539 * (tday2 - JDEpoch), 0, 360, 360) - 0.16 * Math.Sin(PlanPos(tday2, 0).Xtra * D2R);
+      if (Math.Abs(HMS2DEC(moon.L) - HMS2DEC(sun.L)) > 175 &&
+          Math.Abs(HMS2DEC(moon.L) - HMS2DEC(sun.L)) < 185 &&
+          NodeDist(HMS2DEC(moon.L), node) < 12.25)
         pdfsheet += "Lunar Eclipse\n\n";
-      if (Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) > 355 ||
-          Math.Abs(HMS2DEC(lun2.L) - HMS2DEC(sun.L)) < 5)
-        if (NodeDist(HMS2DEC(lun2.L), nonode) < 18.5 &&
-            NodeDist(HMS2DEC(sun.L), nonode) < 18.5)
+      if (Math.Abs(HMS2DEC(moon.L) - HMS2DEC(sun.L)) > 355 ||
+          Math.Abs(HMS2DEC(moon.L) - HMS2DEC(sun.L)) < 5)
+        if (NodeDist(HMS2DEC(moon.L), node) < 18.5 &&
+            NodeDist(HMS2DEC(sun.L), node) < 18.5)
           pdfsheet += "Solar Eclipse\n\n";
 
       pdfsheet += HType[HsType] + " Houses\n";
@@ -523,15 +510,14 @@ namespace Astro
         }
 
       // convert planet to decimal then find out what section or section cross
-      HMS Zpos = new HMS();
+      HMS Zpos;
       int Ruler = 0, RuleHse = 0;
       // Each planet
       for (int l = 0; l < olist.Count; l++)
       {
         int key = olist[l];
         double Zdec = HMS2DEC(PPos[l].L);
-        double Ztemp = Math.Floor(Zdec / 30);
-        i = (int)Ztemp;
+        i = (int)Math.Floor(Zdec / 30);
         PHsPs[i, key] = 1;
         Elmnt[this.Element[i]]++;
         Qual[this.Quality[i]]++;
@@ -549,7 +535,7 @@ namespace Astro
           {
             RuleHse = (int)(HMS2DEC(PPos[RuleID].L) / 30 + 1);
             if (RuleHse == this.RulesA[key] || (RuleHse == this.RulesB[key] && (key == 2 || key == 3)))
-              if ((int)(i + 1) != RuleHse)
+              if (i + 1 != RuleHse)
                 pdfsheet += "[Mutual Reception-" + this.PName[Ruler - 1] + "] ";
               else
                 pdfsheet += "[Primary Ruler] ";
