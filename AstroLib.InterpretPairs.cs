@@ -21,11 +21,10 @@ namespace Astro
           intrptn = intrptn + "Name: " + inf.Name + "\n";
 
         // inf Info
-          var Hs = new List<double>();
           // Hs holds the twelve house cusps as ecliptic longitudes in degrees; the house loop
           // reads Hs[0] to Hs[11], so SetHouseLines must return at least twelve entries whenever
           // HsType is above zero.
-          Hs = SetHouseLines(inf, HsType);
+          var Hs = SetHouseLines(inf, HsType);
           var ns = olist.Count;
           // Both position arrays and both aspect grids are fixed at 20, so olist may hold at most
           // 20 bodies; b is filled from the first chart and c from the second, in olist order.
@@ -181,7 +180,7 @@ namespace Astro
           // Mean lunar node: the value in N[1] is moved back 0.0529539 degrees per day from JD
           // 2444238.5 and wrapped to 0 to 360. For example, 1000 days after that epoch the node
           // stands about 52.95 degrees behind N[1].
-          var MoonNode1 = RangeX(N[2 - 1] - 0.0529539 * (JD - 2444238.5), 0.0, 360.0, 360.0);
+          var MoonNode1 = RangeX(N[1] - 0.0529539 * (JD - JDEpoch), 0.0, 360.0, 360.0);
           // A small correction of up to 0.16 degrees, scaled by the sine of the Xtra angle
           // returned with the Sun's position.
           MoonNode1 -= 0.16 * Math.Sin(PlanPos(JD, 0).Xtra * D2R);
@@ -208,7 +207,7 @@ namespace Astro
           JD = JulDate(inf2.Date, inf2.Time, inf2.Place.TZ, inf2.DST);
           SunPos = Posn2HMSPr(PlanPos(JD, 0));
           MoonPos1 = Posn2HMSPr(MoonPos(JD));
-          MoonNode1 = RangeX(N[2 - 1] - 0.0529539 * (JD - 2444238.5), 0.0, 360.0, 360.0);
+          MoonNode1 = RangeX(N[1] - 0.0529539 * (JD - JDEpoch), 0.0, 360.0, 360.0);
           MoonNode1 -= 0.16 * Math.Sin(PlanPos(JD, 0).Xtra * D2R);
             if (Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) > 175.00 & Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) < 185.00 & NodeDist(HMS2DEC(MoonPos1.L), MoonNode1) < 12.25)
             {
@@ -247,24 +246,24 @@ namespace Astro
               }
           }
 
-          var sgn2 = 0;
-          var Ih = 0;
-            double dum;
-            double dum2;
+          var Ruler = 0;
+          var RuleHse = 0;
+            double lng;
+            double sign;
             HMS t1;
             for (var j = 0; j < ns; j++)
             {
                 var k = olist[j];
-                dum = HMS2DEC(b[j].L);
+                lng = HMS2DEC(b[j].L);
                 // Sign index 0 to 11 is the longitude divided into 30 degree signs; for example
                 // 75.5 degrees gives index 2, with the remaining 15.5 degrees printed as the
                 // position within the sign. A longitude of exactly 360 would give index 12.
-                dum2 = Math.Floor(dum / 30.0);
-                signPlan[(int)dum2, k] = 1.0;
-                Ck[Element[(int)dum2]]++;
-                Cq[Quality[(int)dum2]]++;
-                Cp[Polarity[(int)dum2]]++;
-                t1 = DEC2HMS((dum / 30.0 - Math.Floor(dum / 30.0)) * 30.0);
+                sign = Math.Floor(lng / 30.0);
+                signPlan[(int)sign, k] = 1.0;
+                Ck[Element[(int)sign]]++;
+                Cq[Quality[(int)sign]]++;
+                Cp[Polarity[(int)sign]]++;
+                t1 = DEC2HMS((lng / 30.0 - Math.Floor(lng / 30.0)) * 30.0);
                 intrptn = intrptn + PName[k] + ": ";
                 if (b[j].retro == 1)
                 {
@@ -275,25 +274,25 @@ namespace Astro
                 // numbers get only their sign and house.
                 if (k < 10)
                 {
-                    sgn2 = PrimRuler[(int)dum2]; // Primary Ruler
+                    Ruler = PrimRuler[(int)sign]; // Primary Ruler
                     // PrimRuler gives a one-based body number, so it is moved to the zero-based
                     // numbers of olist; when the ruler is not in olist the reception test is
                     // skipped.
-                    var Ip = olist.IndexOf(sgn2 - 1);
-                    if (Ip > -1)
+                    var RuleID = olist.IndexOf(Ruler - 1);
+                    if (RuleID > -1)
                     {
-                        // Ih is the one-based sign of the ruling body, which is compared with the
-                        // one-based signs in RulesA and RulesB.
-                        Ih = (int)(HMS2DEC(b[Ip].L) / 30.0 + 1.0);
+                        // RuleHse is the one-based sign of the ruling body, which is compared with
+                        // the one-based signs in RulesA and RulesB.
+                        RuleHse = (int)(HMS2DEC(b[RuleID].L) / 30.0 + 1.0);
                         // Bodies 2 and 3 use their second ruled sign in the reception test and are
                         // kept out of the Secondary Ruler label below. When the ruler stands in
                         // the same sign as this body the label is Primary Ruler instead of Mutual
                         // Reception.
-                        if (Ih == RulesA[k] || (Ih == RulesB[k] && (k == 2 || k == 3))) // mutual receptions
+                        if (RuleHse == RulesA[k] || (RuleHse == RulesB[k] && (k == 2 || k == 3))) // mutual receptions
                         {
-                            if ((int)(dum2 + 1.0) != Ih)
+                            if ((int)(sign + 1.0) != RuleHse)
                             {
-                                intrptn = intrptn + "[Mutual Reception-" + PName[sgn2 - 1] + "] ";
+                                intrptn = intrptn + "[Mutual Reception-" + PName[Ruler - 1] + "] ";
                             }
                             else
                             {
@@ -304,29 +303,29 @@ namespace Astro
 
                     // Exaltation, detriment and fall tables hold one-based sign numbers, hence the
                     // +1 on the zero-based index.
-                    if ((int)dum2 + 1 == RulesB[k] && k != 2 && k != 3)
+                    if ((int)sign + 1 == RulesB[k] && k != 2 && k != 3)
                     {
                         intrptn += "[Secondary Ruler] ";
                     }
 
-                    if ((int)dum2 + 1 == Exalted[k])
+                    if ((int)sign + 1 == Exalted[k])
                     {
                         intrptn += "[in Exaltation] ";
                     }
 
-                    if ((int)dum2 + 1 == Detriment[k])
+                    if ((int)sign + 1 == Detriment[k])
                     {
                         intrptn += "[in Detriment] ";
                     }
 
-                    if ((int)dum2 + 1 == Fall[k])
+                    if ((int)sign + 1 == Fall[k])
                     {
                         intrptn += "[in Fall] ";
                     }
                 }
 
                 s5 = t1.Hr.ToString("#0") + ":" + t1.Min.ToString("##00") + ":" + t1.Sec.ToString("##00");
-                intrptn = intrptn + SName[(int)dum2] + " ";
+                intrptn = intrptn + SName[(int)sign] + " ";
                 intrptn += s5;
                 // Houses are added only when HsType is above zero; with zero the line ends after
                 // the sign position.
@@ -360,9 +359,9 @@ namespace Astro
 
                         if (PosOff >= HsOff && PosOff < HsEnd)
                         {
-                            // sgn2 is not reset for each body, so a body that falls in no house
+                            // Ruler is not reset for each body, so a body that falls in no house
                             // keeps the house number, or the ruler number, left over from before.
-                            sgn2 = ih2 + 1;
+                            Ruler = ih2 + 1;
                         }
 
                         // Body 10 is put in the 1st house in every house system except 3, 5, 6, 12
@@ -370,16 +369,16 @@ namespace Astro
                         // found for it.
                         if (k == 10 && HsType != 3 && HsType != 5 && HsType != 6 && HsType != 12 && HsType != 13)
                         {
-                            sgn2 = 1;       // default for Chiron
+                            Ruler = 1;       // the Ascendant
                         }
                     }
 
-                    // housePlan is sized 20, so sgn2 must stay between 0 and 19 here.
-                    housePlan[sgn2, k] = 1.0;
-                    intrptn = intrptn + " / " + sgn2;
+                    // housePlan is sized 20, so Ruler must stay between 0 and 19 here.
+                    housePlan[Ruler, k] = 1.0;
+                    intrptn = intrptn + " / " + Ruler;
                     // Suffix for the house number: st, nd, rd for 1 to 3 and th for 4 to 12; any
                     // other value gets no suffix.
-                    switch (sgn2)
+                    switch (Ruler)
                     {
                         case 1:
                         {
@@ -464,8 +463,8 @@ namespace Astro
                 {
                     if (asp[j, h] > 0.0)
                     {
-                        var ll = olist[h];
-                        intrptn = intrptn + "    " + AspectTxt[(int)asp[j, h] - 1] + " " + PName[ll];
+                        var key2 = olist[h];
+                        intrptn = intrptn + "    " + AspectTxt[(int)asp[j, h] - 1] + " " + PName[key2];
                         if (c[h].retro == 1) // Retrograde
                         {
                             intrptn += "[Rx]";
@@ -500,8 +499,7 @@ namespace Astro
           intrptn += "Natal Info:\n";
 
           // inf Info
-          var Hs = new List<double>();
-          Hs = SetHouseLines(inf, HsType);
+          var Hs = SetHouseLines(inf, HsType);
           var ns = olist.Count;
           var b = new HMSPr[20];
           var c = new HMSPr[20];
@@ -641,7 +639,7 @@ namespace Astro
           JD = JulDate(inf.Date, inf.Time, inf.Place.TZ, inf.DST);
           HMSPr SunPos = Posn2HMSPr(PlanPos(JD, 0));
           HMSPr MoonPos1 = Posn2HMSPr(MoonPos(JD));
-          var MoonNode1 = RangeX(N[2 - 1] - 0.0529539 * (JD - 2444238.5), 0.0, 360.0, 360.0);
+          var MoonNode1 = RangeX(N[1] - 0.0529539 * (JD - JDEpoch), 0.0, 360.0, 360.0);
           MoonNode1 -= 0.16 * Math.Sin(PlanPos(JD, 0).Xtra * D2R);
             // The same lunar eclipse limits as in Interpret1: within 5 degrees of opposition and
             // within 12.25 degrees of a node.
@@ -665,7 +663,7 @@ namespace Astro
             JD = JulDate(inf2.Date, inf2.Time, inf2.Place.TZ, inf2.DST);
           SunPos = Posn2HMSPr(PlanPos(JD, 0));
           MoonPos1 = Posn2HMSPr(MoonPos(JD));
-          MoonNode1 = RangeX(N[2 - 1] - 0.0529539 * (JD - 2444238.5), 0.0, 360.0, 360.0);
+          MoonNode1 = RangeX(N[1] - 0.0529539 * (JD - JDEpoch), 0.0, 360.0, 360.0);
           MoonNode1 -= 0.16 * Math.Sin(PlanPos(JD, 0).Xtra * D2R);
             if (Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) > 175.00 & Math.Abs(HMS2DEC(MoonPos1.L) - HMS2DEC(SunPos.L)) < 185.00 & NodeDist(HMS2DEC(MoonPos1.L), MoonNode1) < 12.25)
             {
@@ -701,23 +699,23 @@ namespace Astro
               }
           }
 
-          var sgn2 = 0;
-          var Ih = 0;
-            double dum;
-            double dum2;
+          var Ruler = 0;
+          var RuleHse = 0;
+            double lng;
+            double sign;
             HMS t1;
             for (var j = 0; j < ns; j++)
             {
                 var k = olist[j];
-                dum = HMS2DEC(b[j].L);
+                lng = HMS2DEC(b[j].L);
                 // Sign index from the natal longitude, at 30 degrees for each sign; 360 exactly
                 // would give index 12.
-                dum2 = Math.Floor(dum / 30.0);
-                signPlan[(int)dum2, k] = 1.0;
-                Ck[Element[(int)dum2]]++;
-                Cq[Quality[(int)dum2]]++;
-                Cp[Polarity[(int)dum2]]++;
-                t1 = DEC2HMS((dum / 30.0 - Math.Floor(dum / 30.0)) * 30.0);
+                sign = Math.Floor(lng / 30.0);
+                signPlan[(int)sign, k] = 1.0;
+                Ck[Element[(int)sign]]++;
+                Cq[Quality[(int)sign]]++;
+                Cp[Polarity[(int)sign]]++;
+                t1 = DEC2HMS((lng / 30.0 - Math.Floor(lng / 30.0)) * 30.0);
                 intrptn = intrptn + PName[k] + ": ";
                 if (b[j].retro == 1)
                 {
@@ -726,17 +724,17 @@ namespace Astro
 
                 if (k < 10)
                 {
-                    sgn2 = PrimRuler[(int)dum2]; // Primary Ruler
+                    Ruler = PrimRuler[(int)sign]; // Primary Ruler
                     // A ruler left out of olist skips the reception test.
-                    var Ip = olist.IndexOf(sgn2 - 1);
-                    if (Ip > -1)
+                    var RuleID = olist.IndexOf(Ruler - 1);
+                    if (RuleID > -1)
                     {
-                        Ih = (int)(HMS2DEC(b[Ip].L) / 30.0 + 1.0);
-                        if (Ih == RulesA[k] || (Ih == RulesB[k] && (k == 2 || k == 3))) // mutual receptions
+                        RuleHse = (int)(HMS2DEC(b[RuleID].L) / 30.0 + 1.0);
+                        if (RuleHse == RulesA[k] || (RuleHse == RulesB[k] && (k == 2 || k == 3))) // mutual receptions
                         {
-                            if ((int)(dum2 + 1.0) != Ih)
+                            if ((int)(sign + 1.0) != RuleHse)
                             {
-                                intrptn = intrptn + "[Mutual Reception-" + PName[sgn2 - 1] + "] ";
+                                intrptn = intrptn + "[Mutual Reception-" + PName[Ruler - 1] + "] ";
                             }
                             else
                             {
@@ -745,29 +743,29 @@ namespace Astro
                         }
                     }
 
-                    if ((int)dum2 + 1 == RulesB[k] && k != 2 && k != 3)
+                    if ((int)sign + 1 == RulesB[k] && k != 2 && k != 3)
                     {
                         intrptn += "[Secondary Ruler] ";
                     }
 
-                    if ((int)dum2 + 1 == Exalted[k])
+                    if ((int)sign + 1 == Exalted[k])
                     {
                         intrptn += "[in Exaltation] ";
                     }
 
-                    if ((int)dum2 + 1 == Detriment[k])
+                    if ((int)sign + 1 == Detriment[k])
                     {
                         intrptn += "[in Detriment] ";
                     }
 
-                    if ((int)dum2 + 1 == Fall[k])
+                    if ((int)sign + 1 == Fall[k])
                     {
                         intrptn += "[in Fall] ";
                     }
                 }
 
                 s5 = t1.Hr.ToString("#0") + ":" + t1.Min.ToString("##00") + ":" + t1.Sec.ToString("##00");
-                intrptn = intrptn + SName[(int)dum2] + " ";
+                intrptn = intrptn + SName[(int)sign] + " ";
                 intrptn += s5;
                 if (HsType > 0)
                 {
@@ -796,21 +794,21 @@ namespace Astro
 
                         if (PosOff >= HsOff && PosOff < HsEnd)
                         {
-                            // sgn2 carries over between bodies when no house matches.
-                            sgn2 = ih2 + 1;
+                            // Ruler carries over between bodies when no house matches.
+                            Ruler = ih2 + 1;
                         }
 
                         // Body 10 goes to the 1st house except in house systems 3, 5, 6, 12 and
                         // 13.
                         if (k == 10 && HsType != 3 && HsType != 5 && HsType != 6 && HsType != 12 && HsType != 13)
                         {
-                            sgn2 = 1;       // default for Chiron
+                            Ruler = 1;       // the Ascendant
                         }
                     }
 
-                    housePlan[sgn2, k] = 1.0;
-                    intrptn = intrptn + " / " + sgn2;
-                    switch (sgn2)
+                    housePlan[Ruler, k] = 1.0;
+                    intrptn = intrptn + " / " + Ruler;
+                    switch (Ruler)
                     {
                         case 1:
                         {
@@ -895,8 +893,8 @@ namespace Astro
                 {
                     if (asp[j, h] > 0.0)
                     {
-                        var ll = olist[h];
-                        intrptn = intrptn + "    " + AspectTxt[(int)asp[j, h] - 1] + " " + PName[ll];
+                        var key2 = olist[h];
+                        intrptn = intrptn + "    " + AspectTxt[(int)asp[j, h] - 1] + " " + PName[key2];
                         if (c[h].retro == 1) // Retrograde
                         {
                             intrptn += "[Rx]";
