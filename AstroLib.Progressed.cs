@@ -16,10 +16,9 @@ namespace Astro
 
             // SetHouseLines is called even when HsType is 0; the cusps are only read when HsType
             // is above 0.
-            List<double> hcusp = new List<double>();
-            hcusp = SetHouseLines(inf, HsType);
+            List<double> hcusp = SetHouseLines(inf, HsType);
 
-            int gg = olist.Count;
+            int ns = olist.Count;
             // Arrays are sized 20 to match the twenty body slots used by Olst2Str and Ostr2Lst, so
             // olist must hold at most 20 entries.
             HMSPr[] pos = new HMSPr[20];
@@ -36,8 +35,7 @@ namespace Astro
             // beside each aspect.
             LoadAsp2(pos, pos2, olist, alist, pat, distap);
 
-            string s = "";
-            s = CType[ChType] + "Chart for " + inf.Name + " at " + inf2.Name + "\n\n";
+            string s = CType[ChType] + "Chart for " + inf.Name + " at " + inf2.Name + "\n\n";
             s += "Natal Info:\n";
             HMS t = inf.Time;
             double j = JulDate(inf.Date, t, inf.Place.TZ, inf.DST);
@@ -192,15 +190,15 @@ namespace Astro
             j2 = JulDate(inf.Date, inf.Time, inf.Place.TZ, inf.DST);
             HMSPr SunPos = Posn2HMSPr(PlanPos(j2, 0));
             HMSPr MoonPos2 = Posn2HMSPr(MoonPos(j2));
-            // sunlng2 is the reference longitude both eclipse tests compare the Moon and Sun
-            // against.
-            double sunlng2 = RangeX(N[1] - 0.0529539 * (j2 - JDEpoch), 0, 360, 360) - 0.16 * Sin(PlanPos(j2, 0).Xtra * D2R);
+            // node is the mean lunar node longitude, which both eclipse tests compare the Moon and
+            // Sun against.
+            double node = RangeX(N[1] - 0.0529539 * (j2 - JDEpoch), 0, 360, 360) - 0.16 * Sin(PlanPos(j2, 0).Xtra * D2R);
 
             // A lunar eclipse needs the Moon roughly opposite the Sun (175 to 185 degrees apart)
-            // and the Moon within 12.25 degrees of sunlng2 or of the point opposite it.
+            // and the Moon within 12.25 degrees of the node or of the point opposite it.
             if (Abs(HMS2DEC(MoonPos2.L) - HMS2DEC(SunPos.L)) > 175 && Abs(HMS2DEC(MoonPos2.L) - HMS2DEC(SunPos.L)) < 185)
             {
-                if (NodeDist(HMS2DEC(MoonPos2.L), sunlng2) < 12.25)
+                if (NodeDist(HMS2DEC(MoonPos2.L), node) < 12.25)
                 {
                     s += "Natal Lunar Eclipse\n\n";
                 }
@@ -210,8 +208,8 @@ namespace Astro
             if (Abs(HMS2DEC(MoonPos2.L) - HMS2DEC(SunPos.L)) > 355 || Abs(HMS2DEC(MoonPos2.L) - HMS2DEC(SunPos.L)) < 5)
             {
                 // For a solar eclipse, both the Sun and the Moon must be within 18.5 degrees of
-                // sunlng2 or of the point opposite it.
-                if (NodeDist(HMS2DEC(MoonPos2.L), sunlng2) < 18.5 && NodeDist(HMS2DEC(SunPos.L), sunlng2) < 18.5)
+                // the node or of the point opposite it.
+                if (NodeDist(HMS2DEC(MoonPos2.L), node) < 18.5 && NodeDist(HMS2DEC(SunPos.L), node) < 18.5)
                 {
                     s += "Natal Solar Eclipse\n\n";
                 }
@@ -220,17 +218,17 @@ namespace Astro
             j2 = JulDate(inf2.Date, inf2.Time, inf2.Place.TZ, inf2.DST);
             SunPos = Posn2HMSPr(PlanPos(j2, 0));
             MoonPos2 = Posn2HMSPr(MoonPos(j2));
-            sunlng2 = RangeX(N[1] - 0.0529539 * (j2 - JDEpoch), 0, 360, 360) - 0.16 * Sin(PlanPos(j2, 0).Xtra * D2R);
+            node = RangeX(N[1] - 0.0529539 * (j2 - JDEpoch), 0, 360, 360) - 0.16 * Sin(PlanPos(j2, 0).Xtra * D2R);
          
             if (Abs(HMS2DEC(MoonPos2.L) - HMS2DEC(SunPos.L)) > 175 && Abs(HMS2DEC(MoonPos2.L) - HMS2DEC(SunPos.L)) < 185)
             {
-                if (NodeDist(HMS2DEC(MoonPos2.L), sunlng2) < 12.25)
+                if (NodeDist(HMS2DEC(MoonPos2.L), node) < 12.25)
                 {
                     s += "Transit Lunar Eclipse\n\n";
                 }
             }
             if (Abs(HMS2DEC(MoonPos2.L) - HMS2DEC(SunPos.L)) > 355 || Abs(HMS2DEC(MoonPos2.L)-HMS2DEC(SunPos.L)) < 5) {
-                if (NodeDist(HMS2DEC(MoonPos2.L), sunlng2) < 18.5 && NodeDist(HMS2DEC(SunPos.L), sunlng2) < 18.5)
+                if (NodeDist(HMS2DEC(MoonPos2.L), node) < 18.5 && NodeDist(HMS2DEC(SunPos.L), node) < 18.5)
                 {
                     s += "Transit Solar Eclipse\n\n";
                 }
@@ -238,8 +236,8 @@ namespace Astro
 
             // Begin Planet Interpretation below
 
-            double[,] patpat = new double[20, 20];
-            double[,] distapdistap = new double[20, 20];
+            double[,] signPlan = new double[20, 20];
+            double[,] housePlan = new double[20, 20];
 
             // Indexes run 1..4, so slot 0 stays unused; Element, Quality and Polarity must return
             // values in that range.
@@ -255,22 +253,22 @@ namespace Astro
 
             for (int x = 0; x < 20; x++) {
 	            for (int y = 0; y < 20; y++) {
-		            patpat[x, y] = 0;
-		            distapdistap[x, y] = 0;
+		            signPlan[x, y] = 0;
+		            housePlan[x, y] = 0;
 		            }
 	            }
         
             int rule = 0;
-            int unkhouse = 0;
+            int RuleHse = 0;
 
-            for (int ctr = 0; ctr < gg; ctr++) 
+            for (int ctr = 0; ctr < ns; ctr++) 
             {
                 int i = olist[ctr];
 
                 double il = HMS2DEC(pos[ctr].L);
                 // Sign number runs 0..11 for longitudes below 360, e.g. 95.5 degrees gives sign 3.
                 double sign = Floor((il) / 30);
-                patpat[(int)sign, i] = 1;
+                signPlan[(int)sign, i] = 1;
 
                 Elements[Element[(int)sign]]++;
                 Qualities[Quality[(int)sign]]++;
@@ -292,16 +290,16 @@ namespace Astro
                     rule = PrimRuler[(int)sign];
                     // PrimRuler is one-based, so rule - 1 is the ruler's body index; if the ruler
                     // is not in olist, mutual reception is skipped.
-                    int ww1 = olist.IndexOf(rule - 1);
+                    int RuleID = olist.IndexOf(rule - 1);
 
-                    if (ww1 > -1) 
+                    if (RuleID > -1) 
                     {
-                        unkhouse = (int)(HMS2DEC(pos[ww1].L) / 30 + 1);
+                        RuleHse = (int)(HMS2DEC(pos[RuleID].L) / 30 + 1);
                         // && binds tighter than ||, so the RulesB test only counts for bodies 2
                         // and 3.
-                        if (unkhouse == RulesA[i] || unkhouse == RulesB[i] && (i == 2 || i == 3))
+                        if (RuleHse == RulesA[i] || RuleHse == RulesB[i] && (i == 2 || i == 3))
                         {
-                            if ((int)(sign+1) != unkhouse)
+                            if ((int)(sign+1) != RuleHse)
                             {
                                 s = s + "[Mutual Reception-" + PName[rule-1] + "] ";
                             } 
@@ -373,7 +371,7 @@ namespace Astro
 
                     // rule is used as an index into a 20x20 array; house numbers 1..12 stay inside
                     // its bounds.
-                    distapdistap[rule, i] = 1;
+                    housePlan[rule, i] = 1;
                     s = s + " / " + rule;
 
                     switch (rule)
@@ -424,7 +422,7 @@ namespace Astro
 
                 // Aspects run from this natal body to each body in the second chart, and the
                 // retrograde mark comes from pos2.
-                for (int zz = 0; zz < gg; zz++)
+                for (int zz = 0; zz < ns; zz++)
                 {
                     if (pat[ctr, zz] > 0)
                     {
