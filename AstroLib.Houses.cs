@@ -15,15 +15,13 @@ namespace Astro
         /// </summary>
         private List<double> SetHouseLines(TInfo info, int HsType)
         {
-            List<double> tmpList = new List<double>();
-            tmpList.Clear();
+            List<double> HouseLines = new List<double>();
             // Sized 20 but only indices 1 to 12 are used, so house numbers map straight to indices
             // and index 0 stays unused.
             double[] cusps = new double[20];
-            Posn tmpPs = default(Posn);
             // Y is used as the first-house cusp and B as the tenth-house cusp throughout, so every
             // branch that copies them depends on this one call.
-            tmpPs = AscMcVx(info);
+            Posn Ang = AscMcVx(info);
             // LT2LST returns hours; multiplying by 15 turns it into degrees, since 24 hours span
             // 360 degrees. For example 6 hours becomes 90 degrees.
             double lst = LT2LST(info) * 15.0;
@@ -42,16 +40,16 @@ namespace Astro
                 {
                     // Each cusp lies 30 degrees past the previous one, starting at Y. For Y = 350
                     // the second cusp wraps to 20.
-                    tmpList.Add(RangeX(tmpPs.Y + (double)(i * 30), 0.0, 360.0, 360.0));
+                    HouseLines.Add(RangeX(Ang.Y + i * 30, 0.0, 360.0, 360.0));
                 }
             }
             if (HsType == 2)
             {
-                cusps[1] = tmpPs.Y;
+                cusps[1] = Ang.Y;
                 // Opposite cusps are always 180 degrees apart, so houses 7, 4, 5, 6, 8 and 9 come
                 // from houses 1, 10, 11, 12, 2 and 3.
                 cusps[7] = RangeX(cusps[1] + 180.0, 0.0, 360.0, 360.0);
-                cusps[10] = tmpPs.B;
+                cusps[10] = Ang.B;
                 cusps[4] = RangeX(cusps[10] + 180.0, 0.0, 360.0, 360.0);
                 // Splits the arc from the tenth cusp forward to the first into thirds. Wrapping
                 // the difference keeps it positive across 0 degrees: with B = 300 and Y = 30, the
@@ -69,7 +67,7 @@ namespace Astro
                 cusps[9] = RangeX(cusps[3] + 180.0, 0.0, 360.0, 360.0);
                 for (int j = 1; j < 13; j++)
                 {
-                    tmpList.Add(cusps[j]);
+                    HouseLines.Add(cusps[j]);
                 }
             }
             if (HsType == 3)
@@ -78,7 +76,7 @@ namespace Astro
                 {
                     // Each cusp is 30 degrees apart, starting 90 degrees past B, so the first cusp
                     // is B + 90 rather than Y.
-                    tmpList.Add(RangeX(tmpPs.B + (double)(k * 30) + 90.0, 0.0, 360.0, 360.0));
+                    HouseLines.Add(RangeX(Ang.B + k * 30 + 90.0, 0.0, 360.0, 360.0));
                 }
             }
             if (HsType == 4)
@@ -118,9 +116,9 @@ namespace Astro
                     arctan3 = System.Math.Asin(System.Math.Sin(cusps[2] * 0.017453292519944444) * System.Math.Sin(se * 0.017453292519944444)) * 57.29577951307855;
                     arctan4 = System.Math.Asin(System.Math.Sin(cusps[3] * 0.017453292519944444) * System.Math.Sin(se * 0.017453292519944444)) * 57.29577951307855;
                 }
-                cusps[1] = tmpPs.Y;
+                cusps[1] = Ang.Y;
                 cusps[7] = RangeX(cusps[1] + 180.0, 0.0, 360.0, 360.0);
-                cusps[10] = tmpPs.B;
+                cusps[10] = Ang.B;
                 cusps[4] = RangeX(cusps[10] + 180.0, 0.0, 360.0, 360.0);
                 // Atan2 can land a cusp on the opposite side of the circle. Each cusp is checked
                 // against its neighbour and flipped by 180 degrees if it sits more than 90 degrees
@@ -151,7 +149,7 @@ namespace Astro
                 cusps[6] = RangeX(cusps[12] + 180.0, 0.0, 360.0, 360.0);
                 for (int m = 1; m < 13; m++)
                 {
-                    tmpList.Add(cusps[m]);
+                    HouseLines.Add(cusps[m]);
                 }
             }
             if (HsType == 5)
@@ -180,7 +178,7 @@ namespace Astro
                 cusps[9] = RangeX(cusps[3] + 180.0, 0.0, 360.0, 360.0);
                 for (int n = 1; n < 13; n++)
                 {
-                    tmpList.Add(cusps[n]);
+                    HouseLines.Add(cusps[n]);
                 }
             }
             if (HsType == 6)
@@ -207,14 +205,14 @@ namespace Astro
                 cusps[9] = RangeX(cusps[3] + 180.0, 0.0, 360.0, 360.0);
                 for (int h = 1; h < 13; h++)
                 {
-                    tmpList.Add(cusps[h]);
+                    HouseLines.Add(cusps[h]);
                 }
             }
             if (HsType == 7)
             {
                 // The inner Asin gives the declination of the B point. The outer Asin returns NaN
                 // when tan(decl)·tan(lat) leaves -1 to 1.
-                double dd = System.Math.Asin(System.Math.Tan(System.Math.Asin(System.Math.Sin(tmpPs.B * 0.017453292519944444) * System.Math.Sin(se * 0.017453292519944444)) * 57.29577951307855 * 0.017453292519944444) * System.Math.Tan(info.Place.Lat * 0.017453292519944444)) * 57.29577951307855;
+                double dd = System.Math.Asin(System.Math.Tan(System.Math.Asin(System.Math.Sin(Ang.B * 0.017453292519944444) * System.Math.Sin(se * 0.017453292519944444)) * 57.29577951307855 * 0.017453292519944444) * System.Math.Tan(info.Place.Lat * 0.017453292519944444)) * 57.29577951307855;
                 double dd2 = lst - dd;
                 // One third of the arc between lst + 90 and dd2. Cusps 11, 12, 1, 2 and 3 follow
                 // at equal steps of dd3, starting at dd2 + dd3 - 90.
@@ -233,7 +231,7 @@ namespace Astro
                 cusps[3] = RangeX(System.Math.Atan2(System.Math.Cos(dd8 * 0.017453292519944444), -(System.Math.Tan(info.Place.Lat * 0.017453292519944444) * System.Math.Sin(se * 0.017453292519944444) + System.Math.Sin(dd8 * 0.017453292519944444) * System.Math.Cos(se * 0.017453292519944444))) * 57.29577951307855, 0.0, 360.0, 360.0);
                 // The tenth cusp is taken from B here and is not computed from the steps above,
                 // unlike the first cusp, which comes from dd6.
-                cusps[10] = tmpPs.B;
+                cusps[10] = Ang.B;
                 cusps[4] = RangeX(cusps[10] + 180.0, 0.0, 360.0, 360.0);
                 cusps[5] = RangeX(cusps[11] + 180.0, 0.0, 360.0, 360.0);
                 cusps[6] = RangeX(cusps[12] + 180.0, 0.0, 360.0, 360.0);
@@ -242,7 +240,7 @@ namespace Astro
                 cusps[9] = RangeX(cusps[3] + 180.0, 0.0, 360.0, 360.0);
                 for (int h = 1; h < 13; h++)
                 {
-                    tmpList.Add(cusps[h]);
+                    HouseLines.Add(cusps[h]);
                 }
             }
             if (HsType == 8)
@@ -250,7 +248,7 @@ namespace Astro
                 // Ecliptic arc from the tenth cusp to the first, wrapped to 0 to 360. dd2 is the
                 // same arc measured after the obliquity transform, and arctan is its complement to
                 // 180.
-                double dd = RangeX(tmpPs.Y - tmpPs.B, 0.0, 360.0, 360.0);
+                double dd = RangeX(Ang.Y - Ang.B, 0.0, 360.0, 360.0);
                 double dd2 = RangeX(System.Math.Atan2(System.Math.Sin(dd * 0.017453292519944444) * System.Math.Cos(se * 0.017453292519944444), System.Math.Cos(dd * 0.017453292519944444)) * 57.29577951307855, 0.0, 360.0, 360.0);
                 double arctan = RangeX(180.0 - dd2, 0.0, 360.0, 360.0);
                 double arctan2 = dd2 / 3.0;
@@ -261,9 +259,9 @@ namespace Astro
                 double arctan7 = RangeX(System.Math.Atan2(System.Math.Sin(arctan4 * 0.017453292519944444), System.Math.Cos(se * 0.017453292519944444) * System.Math.Cos(arctan4 * 0.017453292519944444)) * 57.29577951307855, 0.0, 360.0, 360.0);
                 double arctan8 = RangeX(System.Math.Atan2(System.Math.Sin(arctan5 * 0.017453292519944444), System.Math.Cos(se * 0.017453292519944444) * System.Math.Cos(arctan5 * 0.017453292519944444)) * 57.29577951307855, 0.0, 360.0, 360.0);
                 double arctan9 = RangeX(System.Math.Atan2(System.Math.Sin(arctan3 * 0.017453292519944444), System.Math.Cos(se * 0.017453292519944444) * System.Math.Cos(arctan3 * 0.017453292519944444)) * 57.29577951307855, 0.0, 360.0, 360.0);
-                cusps[1] = tmpPs.Y;
+                cusps[1] = Ang.Y;
                 cusps[7] = RangeX(cusps[1] + 180.0, 0.0, 360.0, 360.0);
-                cusps[10] = tmpPs.B;
+                cusps[10] = Ang.B;
                 cusps[4] = RangeX(cusps[10] + 180.0, 0.0, 360.0, 360.0);
                 // Atan2 results beyond 180 are brought back into 0 to 180, so each offset is added
                 // to B in the forward direction.
@@ -295,7 +293,7 @@ namespace Astro
                 cusps[9] = RangeX(cusps[3] + 180.0, 0.0, 360.0, 360.0);
                 for (int h = 1; h < 13; h++)
                 {
-                    tmpList.Add(cusps[h]);
+                    HouseLines.Add(cusps[h]);
                 }
             }
             if (HsType == 9)
@@ -304,7 +302,7 @@ namespace Astro
                 {
                     // The extra 0.000001 degrees keeps tan away from its poles at 90 and 270,
                     // which h = 1 and h = 7 would otherwise hit exactly (60 + 30·h).
-                    double arctan11 = (60.000001 + 30.0 * (double)h) * 0.017453292519944444;
+                    double arctan11 = (60.000001 + 30.0 * h) * 0.017453292519944444;
                     double arctan12 = System.Math.Atan(System.Math.Tan(arctan11) * System.Math.Cos(info.Place.Lat * 0.017453292519944444));
                     // The two pi corrections rebuild a full-circle angle from Atan, which only
                     // covers -90 to 90 degrees. Adding pi when negative, then again when the sine
@@ -333,7 +331,7 @@ namespace Astro
                     // These cusps are not passed through RangeX, although the quadrant fixes keep
                     // them within 0 to 2·pi.
                     cusp *= 57.29577951307855;
-                    tmpList.Add(cusp);
+                    HouseLines.Add(cusp);
                 }
             }
             if (HsType == 10)
@@ -343,7 +341,7 @@ namespace Astro
                     // Unlike the branch above, there is no 0.000001 offset here. Only this
                     // branch's own expression is evaluated, and its quotient may divide by a zero
                     // cosine.
-                    double arctan = (60.0 + 30.0 * (double)h) * 0.017453292519944444;
+                    double arctan = (60.0 + 30.0 * h) * 0.017453292519944444;
                     double sinPart = System.Math.Sin(lst * 0.017453292519944444 + arctan);
                     double arctan13 = System.Math.Atan(sinPart / (System.Math.Cos(lst * 0.017453292519944444 + arctan) * System.Math.Cos(se * 0.017453292519944444) - System.Math.Sin(arctan) * System.Math.Tan(info.Place.Lat * 0.017453292519944444) * System.Math.Sin(se * 0.017453292519944444)));
                     if (arctan13 < 0.0)
@@ -355,7 +353,7 @@ namespace Astro
                         arctan13 += pi;
                     }
                     arctan13 *= 57.29577951307855;
-                    tmpList.Add(arctan13);
+                    HouseLines.Add(arctan13);
                 }
             }
             if (HsType == 11)
@@ -378,9 +376,9 @@ namespace Astro
                 double dd14 = System.Math.Atan(System.Math.Tan(dd2 * 0.017453292519944444) * System.Math.Cos(dd10 * 0.017453292519944444) / System.Math.Cos((dd10 + se) * 0.017453292519944444)) * 57.29577951307855;
                 double dd15 = System.Math.Atan(System.Math.Tan(dd3 * 0.017453292519944444) * System.Math.Cos(dd11 * 0.017453292519944444) / System.Math.Cos((dd11 + se) * 0.017453292519944444)) * 57.29577951307855;
                 double dd16 = System.Math.Atan(System.Math.Tan(dd4 * 0.017453292519944444) * System.Math.Cos(dd12 * 0.017453292519944444) / System.Math.Cos((dd12 + se) * 0.017453292519944444)) * 57.29577951307855;
-                cusps[10] = tmpPs.B;
+                cusps[10] = Ang.B;
                 cusps[4] = RangeX(cusps[10] + 180.0, 0.0, 360.0, 360.0);
-                cusps[1] = tmpPs.Y;
+                cusps[1] = Ang.Y;
                 cusps[7] = RangeX(cusps[1] + 180.0, 0.0, 360.0, 360.0);
                 // Atan results are limited to -90 to 90. Cusps 11 and 12 that fall more than 180
                 // degrees past the tenth cusp, and cusps 2 and 3 past the first, are pulled back
@@ -411,7 +409,7 @@ namespace Astro
                 cusps[9] = RangeX(cusps[3] + 180.0, 0.0, 360.0, 360.0);
                 for (int h = 1; h < 13; h++)
                 {
-                    tmpList.Add(cusps[h]);
+                    HouseLines.Add(cusps[h]);
                 }
             }
             if (HsType == 12)
@@ -428,7 +426,7 @@ namespace Astro
                 // walking back from cusp 1 and is not set to cusp 1 + 180.
                 double arctan14 = dd / 6.0;
                 double arctan15 = arctan / 6.0;
-                cusps[1] = tmpPs.Y;
+                cusps[1] = Ang.Y;
                 cusps[12] = RangeX(cusps[1] - arctan14, 0.0, 360.0, 360.0);
                 cusps[11] = RangeX(cusps[12] - arctan14, 0.0, 360.0, 360.0);
                 cusps[10] = RangeX(cusps[11] - arctan14, 0.0, 360.0, 360.0);
@@ -442,12 +440,12 @@ namespace Astro
                 cusps[6] = RangeX(cusps[5] + arctan15, 0.0, 360.0, 360.0);
                 for (int h = 1; h < 13; h++)
                 {
-                    tmpList.Add(cusps[h]);
+                    HouseLines.Add(cusps[h]);
                 }
             }
             if (HsType == 13)
             {
-                double dd = tmpPs.Y;
+                double dd = Ang.Y;
                 double arctan = System.Math.Asin(System.Math.Sin(dd * 0.017453292519944444) * System.Math.Sin(se * 0.017453292519944444)) * 57.29577951307855;
                 double dd2 = RangeX(lst + 90.0, 0.0, 360.0, 360.0);
                 // The Acos argument can drift just past ±1 through rounding, and Acos then returns
@@ -506,17 +504,17 @@ namespace Astro
                 cusps[9] = RangeX(180.0 + cusps[3], 0.0, 360.0, 360.0);
                 for (int h = 1; h < 13; h++)
                 {
-                    tmpList.Add(cusps[h]);
+                    HouseLines.Add(cusps[h]);
                 }
             }
             if (HsType == 14)
             {
                 // Floor of Y / 30 gives the index of the 30 degree sign holding the first cusp.
                 // For Y = 47 this is 1, so the cusps run 30, 60, … and wrap past 360.
-                int n2 = (int)System.Math.Floor(tmpPs.Y / 30.0);
+                int n2 = (int)System.Math.Floor(Ang.Y / 30.0);
                 for (int h = 0; h < 12; h++)
                 {
-                    tmpList.Add(RangeX((double)((n2 + h) * 30), 0.0, 360.0, 360.0));
+                    HouseLines.Add(RangeX((n2 + h) * 30, 0.0, 360.0, 360.0));
                 }
             }
             if (HsType == 15)
@@ -531,7 +529,7 @@ namespace Astro
                 }
                 for (int h = 1; h < 13; h++)
                 {
-                    double arctan11 = (60.000001 + 30.0 * (double)h) * 0.017453292519944444;
+                    double arctan11 = (60.000001 + 30.0 * h) * 0.017453292519944444;
                     double arctan12 = System.Math.Atan(System.Math.Tan(arctan11) * System.Math.Cos(colat * 0.017453292519944444));
                     if (arctan12 < 0.0)
                     {
@@ -554,19 +552,19 @@ namespace Astro
                     }
                     // Adds 180 to the cusp and wraps it, reflecting the 12-hour shift above.
                     cusp = RangeX(cusp * 57.29577951307855 + 180.0, 0.0, 360.0, 360.0);
-                    tmpList.Add(cusp);
+                    HouseLines.Add(cusp);
                 }
             }
             if (HsType == 16)
             {
                 // Converts the longitude Y to right ascension, with quadrant fixes as elsewhere.
                 // dd2 is then the equatorial arc from lst to that point.
-                double dd = System.Math.Atan(System.Math.Tan(tmpPs.Y * 0.017453292519944444) * System.Math.Cos(se * 0.017453292519944444));
+                double dd = System.Math.Atan(System.Math.Tan(Ang.Y * 0.017453292519944444) * System.Math.Cos(se * 0.017453292519944444));
                 if (dd < 0.0)
                 {
                     dd += pi;
                 }
-                if (System.Math.Sin(tmpPs.Y * 0.017453292519944444) < 0.0)
+                if (System.Math.Sin(Ang.Y * 0.017453292519944444) < 0.0)
                 {
                     dd += pi;
                 }
@@ -618,9 +616,9 @@ namespace Astro
                 {
                     dd8 += 180.0;
                 }
-                cusps[1] = tmpPs.Y;
+                cusps[1] = Ang.Y;
                 cusps[7] = RangeX(180.0 + cusps[1], 0.0, 360.0, 360.0);
-                cusps[10] = tmpPs.B;
+                cusps[10] = Ang.B;
                 cusps[4] = RangeX(180.0 + cusps[10], 0.0, 360.0, 360.0);
                 cusps[11] = RangeX(dd5, 0.0, 360.0, 360.0);
                 cusps[5] = RangeX(180.0 + cusps[11], 0.0, 360.0, 360.0);
@@ -632,10 +630,10 @@ namespace Astro
                 cusps[9] = RangeX(180.0 + cusps[3], 0.0, 360.0, 360.0);
                 for (int h = 1; h < 13; h++)
                 {
-                    tmpList.Add(cusps[h]);
+                    HouseLines.Add(cusps[h]);
                 }
             }
-            return tmpList;
+            return HouseLines;
         }
     }
 }
