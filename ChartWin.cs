@@ -45,9 +45,9 @@ namespace Astro {
 
    // ******** Event Procedures ******** //
       private void ChtPic_Paint (object sender, PaintEventArgs e) {
-         // scrwid is the picture height less a 3 px margin and is passed as the chart size. picwid
+         // scrhite is the picture height less a 3 px margin and is passed as the chart size. picwid
          // is the full width.
-         Graphics g = e.Graphics; int scrwid = ChtPic.Bottom - 3; int picwid = ChtPic.Right;
+         Graphics g = e.Graphics; int scrhite = ChtPic.Bottom - 3; int picwid = ChtPic.Right;
          // The glyph font is loaded from a relative path on every paint, so Astrobet.ttf must be
          // found from the current working directory. Families[0] needs the file to have loaded.
          PrivateFontCollection pfc = new PrivateFontCollection ();
@@ -56,38 +56,34 @@ namespace Astro {
          // The font height shares the picture height among the object rows plus 22 extra rows,
          // using integer division. For example, 426 px with 10 objects gives 426 / 32 = 13 px. The
          // result must stay at least 1, because a Font cannot be built with a size of 0.
-         int hite = scrwid / (olist.Count + 22); Font fFont = new Font (ffam, hite, FontStyle.Bold, GraphicsUnit.Pixel);
+         int hite = scrhite / (olist.Count + 22); Font fFont = new Font (ffam, hite, FontStyle.Bold, GraphicsUnit.Pixel);
          SolidBrush sb = new SolidBrush (Color.Black);
-         StringFormat alf = new StringFormat (); alf.Alignment = StringAlignment.Near; alf.LineAlignment = StringAlignment.Near;
          // ctype 0 draws a single chart. The data column is drawn at the top left over the wheel.
-         if (ctype == 0) {alib.MkCht (ffam, g, olist, alist, htype, inf, picwid, scrwid); g.DrawString (alib.MkChtStr (inf, olist, alist, htype, 0), fFont, sb, 0, 0);}
+         if (ctype == 0) {alib.MkCht (ffam, g, olist, alist, htype, inf, picwid, scrhite); g.DrawString (alib.MkChtStr (inf, olist, alist, htype, 0), fFont, sb, 0, 0);}
          // ctype 1 and 2 draw a pair of charts on one wheel. The second person's column starts at
          // 80% of the picture width, e.g. 624 px when the picture is 780 px wide. MkCht2Str gets
          // inf2 as both of its first two arguments here.
-         if (ctype == 1) {alib.MkCht2 (ffam, g, olist, alist, htype, inf, inf2, picwid, scrwid); g.DrawString (alib.MkChtStr (inf, olist, alist, htype, 1), fFont, sb, 0, 0); g.DrawString (alib.MkCht2Str (inf2, inf2, olist, alist, htype, 1), fFont, sb, (float)(picwid * 0.8), 0);}
-         if (ctype == 2) {alib.MkCht2 (ffam, g, olist, alist, htype, inf, inf2, picwid, scrwid); g.DrawString (alib.MkChtStr (inf, olist, alist, htype, 2), fFont, sb, 0, 0); g.DrawString (alib.MkCht2Str (inf2, inf2, olist, alist, htype, 2), fFont, sb, (float)(picwid * 0.8), 0);}
+         if (ctype == 1) {alib.MkCht2 (ffam, g, olist, alist, htype, inf, inf2, picwid, scrhite); g.DrawString (alib.MkChtStr (inf, olist, alist, htype, 1), fFont, sb, 0, 0); g.DrawString (alib.MkCht2Str (inf2, inf2, olist, alist, htype, 1), fFont, sb, (float)(picwid * 0.8), 0);}
+         if (ctype == 2) {alib.MkCht2 (ffam, g, olist, alist, htype, inf, inf2, picwid, scrhite); g.DrawString (alib.MkChtStr (inf, olist, alist, htype, 2), fFont, sb, 0, 0); g.DrawString (alib.MkCht2Str (inf2, inf2, olist, alist, htype, 2), fFont, sb, (float)(picwid * 0.8), 0);}
          // Any ctype above 2 selects a progressed chart. CalcProgDt builds the second chart's data
          // from inf, inf2 and ctype, and it is called again each time that data is needed.
-         if (ctype > 2) {alib.MkCht2 (ffam, g, olist, alist, htype, inf, alib.CalcProgDt (inf, inf2, ctype), picwid, scrwid); g.DrawString (alib.MkChtStr (inf, olist, alist, htype, ctype), fFont, sb, 0, 0); g.DrawString (alib.MkCht2Str (alib.CalcProgDt (inf, inf2, ctype), inf2, olist, alist, htype, ctype), fFont, sb, (float)(picwid * 0.8), 0);}
+         if (ctype > 2) {alib.MkCht2 (ffam, g, olist, alist, htype, inf, alib.CalcProgDt (inf, inf2, ctype), picwid, scrhite); g.DrawString (alib.MkChtStr (inf, olist, alist, htype, ctype), fFont, sb, 0, 0); g.DrawString (alib.MkCht2Str (alib.CalcProgDt (inf, inf2, ctype), inf2, olist, alist, htype, ctype), fFont, sb, (float)(picwid * 0.8), 0);}
          // The collection is disposed only after all drawing that uses its family has finished.
-         fFont.Dispose (); sb.Dispose (); alf.Dispose (); pfc.Dispose ();}
+         fFont.Dispose (); sb.Dispose (); pfc.Dispose ();}
 
       private void AspPic_Paint (object sender, PaintEventArgs e) {
          Graphics g = e.Graphics;
          PrivateFontCollection pfc = new PrivateFontCollection ();
          pfc.AddFontFile ("Astrobet.ttf");
          FontFamily ffam = pfc.Families[0];
-         Font fFont = new Font (ffam, 20, FontStyle.Bold, GraphicsUnit.Pixel);
-         SolidBrush sb = new SolidBrush (Color.Black);
-         StringFormat alf = new StringFormat (); alf.Alignment = StringAlignment.Near; alf.LineAlignment = StringAlignment.Near;
          // The grid is given the picture height less 2 px, together with the full width.
-         int scrwid = AspPic.Bottom - 2; int picwid = AspPic.Right;
-         if (ctype == 0) {alib.MkAsp (ffam, g, olist, alist, htype, inf, picwid, scrwid);}
-         if (ctype == 1) {alib.MkAsp2 (ffam, g, olist, alist, htype, inf, inf2, picwid, scrwid);}
-         if (ctype == 2) {alib.MkAsp2 (ffam, g, olist, alist, htype, inf, inf2, picwid, scrwid);}
+         int scrhite = AspPic.Bottom - 2; int picwid = AspPic.Right;
+         if (ctype == 0) {alib.MkAsp (ffam, g, olist, alist, htype, inf, picwid, scrhite);}
+         if (ctype == 1) {alib.MkAsp2 (ffam, g, olist, alist, htype, inf, inf2, picwid, scrhite);}
+         if (ctype == 2) {alib.MkAsp2 (ffam, g, olist, alist, htype, inf, inf2, picwid, scrhite);}
          // A progressed grid compares the base chart with the progressed data.
-         if (ctype > 2) {alib.MkAsp2 (ffam, g, olist, alist, htype, inf, alib.CalcProgDt (inf, inf2, ctype), picwid, scrwid);}
-         fFont.Dispose (); sb.Dispose (); alf.Dispose (); pfc.Dispose ();}
+         if (ctype > 2) {alib.MkAsp2 (ffam, g, olist, alist, htype, inf, alib.CalcProgDt (inf, inf2, ctype), picwid, scrhite);}
+         pfc.Dispose ();}
 
       private void SummPic_Paint (object sender, PaintEventArgs e) {
          Graphics g = e.Graphics;
@@ -117,10 +113,8 @@ namespace Astro {
          // This matches the on-screen row rule but uses a fixed 500 px chart height. For example,
          // 10 objects give 500 / 32 = 15 px.
          int hite = 500 / (olist.Count + 22);
-         Pen p = new Pen (Color.Black);
          Font font = new Font (ffam, hite, FontStyle.Bold, GraphicsUnit.Pixel);
          SolidBrush sb = new SolidBrush (Color.Black);
-         StringFormat alf = new StringFormat (); alf.Alignment = StringAlignment.Near; alf.LineAlignment = StringAlignment.Near;
          // The chart and its data column are drawn first and copied to the page at (5,5).
          if (ctype == 0) {g.Clear (Color.White); alib.MkCht (ffam, g, olist, alist, htype, inf, 950, 500); g.DrawString (alib.MkChtStr (inf, olist, alist, htype, 0), font, sb, 3, 5);
                          // The bitmap is cleared before the aspect grid is drawn so the chart does
@@ -134,7 +128,7 @@ namespace Astro {
          // The progressed data is recalculated for each call, as it is on screen.
          if (ctype > 2) {g.Clear (Color.White); alib.MkCht2 (ffam, g, olist, alist, htype, inf, alib.CalcProgDt (inf, inf2, ctype), 780, 500); g.DrawString (alib.MkChtStr (inf, olist, alist, htype, ctype), font, sb, 3, 5); g.DrawString (alib.MkCht2Str (alib.CalcProgDt (inf, inf2, ctype), inf2, olist, alist, htype, ctype), font, sb, 640, 5);
                          e.Graphics.DrawImage (bmp, 5, 5); g.Clear (Color.White); alib.MkAsp2 (ffam, g, olist, alist, htype, inf, alib.CalcProgDt (inf, inf2, ctype), 800, 500); e.Graphics.DrawImage (bmp, 5, 540);}
-         font.Dispose (); sb.Dispose (); alf.Dispose (); p.Dispose (); g.Dispose (); bmp.Dispose (); pfc.Dispose ();}
+         font.Dispose (); sb.Dispose (); g.Dispose (); bmp.Dispose (); pfc.Dispose ();}
 
       protected override void Dispose (bool disposing) {if (disposing && (components != null)) {components.Dispose ();} base.Dispose (disposing);}
 
