@@ -55,21 +55,21 @@ namespace Astro
           intrptn += "DST= " + inf.DST + "   Begins: " + DST.Hr + " April and Ends: " + DST.Min + " October\n";
           intrptn = intrptn + "Location: " + inf.Place.City + ", " + inf.Place.State + ", " + inf.Place.Country + "\n";
           var sgn = 1;
-          HMS AstroPos;
+          HMS hms;
             // The degrees are converted on the magnitude and the hemisphere letter is added after,
             // so a negative latitude prints as S and never as a negative number.
             if (inf.Place.Lat < 0.0)
             {
-                AstroPos = DEC2HMS(-inf.Place.Lat);
+                hms = DEC2HMS(-inf.Place.Lat);
                 sgn = -1;
             }
             else
             {
-                AstroPos = DEC2HMS(inf.Place.Lat);
+                hms = DEC2HMS(inf.Place.Lat);
             }
 
-            var s5 = AstroPos.Hr.ToString("#0") + ":" + AstroPos.Min.ToString("##00") + ":" + AstroPos.Sec.ToString("##00");
-          intrptn = intrptn + "Lat: " + s5;
+            var txt = hms.Hr.ToString("#0") + ":" + hms.Min.ToString("##00") + ":" + hms.Sec.ToString("##00");
+          intrptn = intrptn + "Lat: " + txt;
             if (sgn == 1)
             {
                 intrptn += "N";
@@ -83,16 +83,16 @@ namespace Astro
             // Negative longitude prints as W, so stored longitudes count east as positive.
             if (inf.Place.Lng < 0.0)
             {
-                AstroPos = DEC2HMS(-inf.Place.Lng);
+                hms = DEC2HMS(-inf.Place.Lng);
                 sgn = -1;
             }
             else
             {
-                AstroPos = DEC2HMS(inf.Place.Lng);
+                hms = DEC2HMS(inf.Place.Lng);
             }
 
-            s5 = AstroPos.Hr.ToString("#0") + ":" + AstroPos.Min.ToString("##00") + ":" + AstroPos.Sec.ToString("##00");
-          intrptn = intrptn + "   Lng: " + s5;
+            txt = hms.Hr.ToString("#0") + ":" + hms.Min.ToString("##00") + ":" + hms.Sec.ToString("##00");
+          intrptn = intrptn + "   Lng: " + txt;
             if (sgn == 1)
             {
                 intrptn += "E";
@@ -105,9 +105,9 @@ namespace Astro
           intrptn = intrptn + "JD: " + JD.ToString("#.####") + "  ";
           intrptn += "LST: ";
           // Local sidereal time comes back in decimal hours and is printed as h:mm:ss.
-          AstroPos = DEC2HMS(LT2LST(inf));
-          s5 = AstroPos.Hr.ToString("#0") + ":" + AstroPos.Min.ToString("##00") + ":" + AstroPos.Sec.ToString("##00");
-          intrptn = intrptn + s5 + "\n\n";
+          hms = DEC2HMS(LT2LST(inf));
+          txt = hms.Hr.ToString("#0") + ":" + hms.Min.ToString("##00") + ":" + hms.Sec.ToString("##00");
+          intrptn = intrptn + txt + "\n\n";
 
           // Natal2 Info
             intrptn += "Native2 Info:\n";
@@ -124,16 +124,16 @@ namespace Astro
             sgn = 1;
             if (inf2.Place.Lat < 0.0)
             {
-                AstroPos = DEC2HMS(-inf2.Place.Lat);
+                hms = DEC2HMS(-inf2.Place.Lat);
                 sgn = -1;
             }
             else
             {
-                AstroPos = DEC2HMS(inf2.Place.Lat);
+                hms = DEC2HMS(inf2.Place.Lat);
             }
 
-            s5 = AstroPos.Hr.ToString("#0") + ":" + AstroPos.Min.ToString("##00") + ":" + AstroPos.Sec.ToString("##00");
-            intrptn = intrptn + "Lat: " + s5;
+            txt = hms.Hr.ToString("#0") + ":" + hms.Min.ToString("##00") + ":" + hms.Sec.ToString("##00");
+            intrptn = intrptn + "Lat: " + txt;
             if (sgn == 1)
             {
                 intrptn += "N";
@@ -146,16 +146,16 @@ namespace Astro
             sgn = 1;
             if (inf2.Place.Lng < 0.0)
             {
-                AstroPos = DEC2HMS(-inf2.Place.Lng);
+                hms = DEC2HMS(-inf2.Place.Lng);
                 sgn = -1;
             }
             else
             {
-                AstroPos = DEC2HMS(inf2.Place.Lng);
+                hms = DEC2HMS(inf2.Place.Lng);
             }
 
-            s5 = AstroPos.Hr.ToString("#0") + ":" + AstroPos.Min.ToString("##00") + ":" + AstroPos.Sec.ToString("##00");
-            intrptn = intrptn + "   Lng: " + s5;
+            txt = hms.Hr.ToString("#0") + ":" + hms.Min.ToString("##00") + ":" + hms.Sec.ToString("##00");
+            intrptn = intrptn + "   Lng: " + txt;
             if (sgn == 1)
             {
                 intrptn += "E";
@@ -168,9 +168,9 @@ namespace Astro
             intrptn = intrptn + "   TZ: " + inf2.Place.TZ + "\n";
             intrptn = intrptn + "JD: " + JD.ToString("#.####") + "  ";
             intrptn += "LST: ";
-            AstroPos = DEC2HMS(LT2LST(inf2));
-            s5 = AstroPos.Hr.ToString("#0") + ":" + AstroPos.Min.ToString("##00") + ":" + AstroPos.Sec.ToString("##00");
-            intrptn = intrptn + s5 + "\n\n";
+            hms = DEC2HMS(LT2LST(inf2));
+            txt = hms.Hr.ToString("#0") + ":" + hms.Min.ToString("##00") + ":" + hms.Sec.ToString("##00");
+            intrptn = intrptn + txt + "\n\n";
 
           // JD is worked out again from the first chart here because the header block above left
           // it holding the second chart's value.
@@ -324,9 +324,9 @@ namespace Astro
                     }
                 }
 
-                s5 = t1.Hr.ToString("#0") + ":" + t1.Min.ToString("##00") + ":" + t1.Sec.ToString("##00");
+                txt = t1.Hr.ToString("#0") + ":" + t1.Min.ToString("##00") + ":" + t1.Sec.ToString("##00");
                 intrptn = intrptn + SName[(int)sign] + " ";
-                intrptn += s5;
+                intrptn += txt;
                 // Houses are added only when HsType is above zero; with zero the line ends after
                 // the sign position.
                 if (HsType > 0)
@@ -520,19 +520,19 @@ namespace Astro
             intrptn = intrptn + "DST= " + inf.DST + "   Begins: " + DST.Hr + " April and Ends: " + DST.Min + " October\n";
             intrptn = intrptn + "Location: " + inf.Place.City + ", " + inf.Place.State + ", " + inf.Place.Country + "\n";
             var sgn = 1;
-          HMS AstroPos;
+          HMS hms;
             if (inf.Place.Lat < 0.0)
             {
-                AstroPos = DEC2HMS(-inf.Place.Lat);
+                hms = DEC2HMS(-inf.Place.Lat);
                 sgn = -1;
             }
             else
             {
-                AstroPos = DEC2HMS(inf.Place.Lat);
+                hms = DEC2HMS(inf.Place.Lat);
             }
 
-            var s5 = AstroPos.Hr.ToString("#0") + ":" + AstroPos.Min.ToString("##00") + ":" + AstroPos.Sec.ToString("##00");
-            intrptn = intrptn + "Lat: " + s5;
+            var txt = hms.Hr.ToString("#0") + ":" + hms.Min.ToString("##00") + ":" + hms.Sec.ToString("##00");
+            intrptn = intrptn + "Lat: " + txt;
             if (sgn == 1)
             {
                 intrptn += "N";
@@ -545,16 +545,16 @@ namespace Astro
             sgn = 1;
             if (inf.Place.Lng < 0.0)
             {
-                AstroPos = DEC2HMS(-inf.Place.Lng);
+                hms = DEC2HMS(-inf.Place.Lng);
                 sgn = -1;
             }
             else
             {
-                AstroPos = DEC2HMS(inf.Place.Lng);
+                hms = DEC2HMS(inf.Place.Lng);
             }
 
-            s5 = AstroPos.Hr.ToString("#0") + ":" + AstroPos.Min.ToString("##00") + ":" + AstroPos.Sec.ToString("##00");
-            intrptn = intrptn + "   Lng: " + s5;
+            txt = hms.Hr.ToString("#0") + ":" + hms.Min.ToString("##00") + ":" + hms.Sec.ToString("##00");
+            intrptn = intrptn + "   Lng: " + txt;
             if (sgn == 1)
             {
                 intrptn += "E";
@@ -567,9 +567,9 @@ namespace Astro
             intrptn = intrptn + "   TZ: " + inf.Place.TZ + "\n";
             intrptn = intrptn + "JD: " + JD.ToString("#.####") + "  ";
             intrptn += "LST: ";
-            AstroPos = DEC2HMS(LT2LST(inf));
-            s5 = AstroPos.Hr.ToString("#0") + ":" + AstroPos.Min.ToString("##00") + ":" + AstroPos.Sec.ToString("##00");
-            intrptn = intrptn + s5 + "\n\n";
+            hms = DEC2HMS(LT2LST(inf));
+            txt = hms.Hr.ToString("#0") + ":" + hms.Min.ToString("##00") + ":" + hms.Sec.ToString("##00");
+            intrptn = intrptn + txt + "\n\n";
 
             // Transit Info
             intrptn += "Transit Info:\n";
@@ -586,16 +586,16 @@ namespace Astro
             sgn = 1;
             if (inf2.Place.Lat < 0.0)
             {
-                AstroPos = DEC2HMS(-inf2.Place.Lat);
+                hms = DEC2HMS(-inf2.Place.Lat);
                 sgn = -1;
             }
             else
             {
-                AstroPos = DEC2HMS(inf2.Place.Lat);
+                hms = DEC2HMS(inf2.Place.Lat);
             }
 
-            s5 = AstroPos.Hr.ToString("#0") + ":" + AstroPos.Min.ToString("##00") + ":" + AstroPos.Sec.ToString("##00");
-            intrptn = intrptn + "Lat: " + s5;
+            txt = hms.Hr.ToString("#0") + ":" + hms.Min.ToString("##00") + ":" + hms.Sec.ToString("##00");
+            intrptn = intrptn + "Lat: " + txt;
             if (sgn == 1)
             {
                 intrptn += "N";
@@ -608,16 +608,16 @@ namespace Astro
             sgn = 1;
             if (inf2.Place.Lng < 0.0)
             {
-                AstroPos = DEC2HMS(-inf2.Place.Lng);
+                hms = DEC2HMS(-inf2.Place.Lng);
                 sgn = -1;
             }
             else
             {
-                AstroPos = DEC2HMS(inf2.Place.Lng);
+                hms = DEC2HMS(inf2.Place.Lng);
             }
 
-            s5 = AstroPos.Hr.ToString("#0") + ":" + AstroPos.Min.ToString("##00") + ":" + AstroPos.Sec.ToString("##00");
-            intrptn = intrptn + "   Lng: " + s5;
+            txt = hms.Hr.ToString("#0") + ":" + hms.Min.ToString("##00") + ":" + hms.Sec.ToString("##00");
+            intrptn = intrptn + "   Lng: " + txt;
             if (sgn == 1)
             {
                 intrptn += "E";
@@ -630,9 +630,9 @@ namespace Astro
             intrptn = intrptn + "   TZ: " + inf2.Place.TZ + "\n";
             intrptn = intrptn + "JD: " + JD.ToString("#.####") + "  ";
             intrptn += "LST: ";
-            AstroPos = DEC2HMS(LT2LST(inf2));
-            s5 = AstroPos.Hr.ToString("#0") + ":" + AstroPos.Min.ToString("##00") + ":" + AstroPos.Sec.ToString("##00");
-            intrptn = intrptn + s5 + "\n\n";
+            hms = DEC2HMS(LT2LST(inf2));
+            txt = hms.Hr.ToString("#0") + ":" + hms.Min.ToString("##00") + ":" + hms.Sec.ToString("##00");
+            intrptn = intrptn + txt + "\n\n";
 
           // JD is set back to the natal moment because the transit block above left it holding the
           // transit value.
@@ -764,9 +764,9 @@ namespace Astro
                     }
                 }
 
-                s5 = t1.Hr.ToString("#0") + ":" + t1.Min.ToString("##00") + ":" + t1.Sec.ToString("##00");
+                txt = t1.Hr.ToString("#0") + ":" + t1.Min.ToString("##00") + ":" + t1.Sec.ToString("##00");
                 intrptn = intrptn + SName[(int)sign] + " ";
-                intrptn += s5;
+                intrptn += txt;
                 if (HsType > 0)
                 {
                     for (var ih2 = 0; ih2 < 12; ih2++)
