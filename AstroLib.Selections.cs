@@ -59,7 +59,6 @@ namespace Astro
     public List<int> Ostr2Lst(string ostr)
         {
             List<int> olist = new List<int>();
-            olist.Clear();
 
             for (int ii=0; ii<20; ii++)
             {
@@ -79,7 +78,6 @@ namespace Astro
     public List<int> Astr2Lst(string astr)
         {
             List<int> alist = new List<int>();
-            alist.Clear();
 
             for (int ii = 0; ii < 15; ii++)
             {
